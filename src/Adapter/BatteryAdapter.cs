@@ -1,4 +1,3 @@
-using NoPass.Ble;
 using NoPass.Utils;
 
 namespace NoPass.Adapter

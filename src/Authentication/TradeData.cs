@@ -2,9 +2,7 @@ using System;
 using System.Text;
 using NoPass.Observer;
 using NoPass.Controller;
-using NoPass.Transfer;
 using NoPass.Factory;
-using NoPass.Message;
 using NoPass.Utils;
 using System.Runtime.InteropServices;
 

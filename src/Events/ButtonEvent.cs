@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using NoPass.Forms;
 using NoPass.Utils;
-using NoPass.BLogic;
 using NoPass.Controller;
 
 namespace NoPass.Events

@@ -1,5 +1,4 @@
 using NoPass.Controller;
-using NoPass.Database;
 using NoPass.Observer;
 using NoPass.Properties;
 using NoPass.Utils;
@@ -8,7 +7,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using NoPass.Pojo;
 using NoPass.Data;
 
 namespace NoPass.Forms

@@ -117,13 +117,13 @@ namespace NoPass.Forms
         {
             if(this.appnameText.Text.Length == 0)
             {
-                WarningWindow.Instance().ShowWarning("名称不能为空", 0, this);
+                WarningWindow.Instance().ShowWarning("名称不能为空", 0, this, 2000);
                 return;
             }
 
             if (this.infoText.Text.Length == 0)
             {
-                WarningWindow.Instance().ShowWarning("信息不能为空", 0, this);
+                WarningWindow.Instance().ShowWarning("信息不能为空", 0, this, 2000);
                 return;
             }
             string flag = Util.MakeFlag(2, isFavorites, isAuth);
@@ -160,7 +160,7 @@ namespace NoPass.Forms
                 string writeUrl = TransPacketFactory.Instance().makeUrl(flag, 0, this.securityPicName, this.appnameText.Text, "Important", "", "", "", 3);
                 if (Util.isDataExist(writeUrl))
                 {
-                    WarningWindow.Instance().ShowWarning("数据已存在", 0, this);
+                    WarningWindow.Instance().ShowWarning("数据已存在", 0, this, 2000);
                     return;
                 }
 

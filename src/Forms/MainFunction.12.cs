@@ -5,7 +5,6 @@ using NoPass.Factory;
 using NoPass.Utils;
 using NoPass.Observer;
 using Microsoft.Win32;
-using NoPass.Container;
 using mshtml;
 
 namespace NoPass.Forms

@@ -12,8 +12,6 @@ using NoPass.Utils;
 using System.Drawing.Imaging;
 using System.Runtime.Serialization.Json;
 using System.Diagnostics;
-using NoPass.Actions;
-using NoPass.Devices;
 using NoPass.Observer;
 
 namespace NoPass.Forms

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using NoPass.Data;
 using NoPass.Observer;
 using NoPass.Utils;
-using NoPass.Utils.Struct;
+using static NoPass.Utils.Struct;
 using NoPass.shadow;
 
 

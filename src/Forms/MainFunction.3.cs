@@ -352,7 +352,7 @@ namespace NoPass.Forms
             IntPtr ptr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Utils.Struct.WebInfo)));
             Marshal.Copy(info, 0, ptr, 1);
 
-            GetStoredWebData(ptr, ref count);
+            Util.GetStoredWebData(ptr, ref count);
 
             if (count != 0)
             {
@@ -568,7 +568,7 @@ namespace NoPass.Forms
 
         private void FillBackData(object password)
         {
-            UserOrUrlData curInfo;
+            AppWebInfo curInfo;
 
             // Loops with no end while the title is "0", because selectListIndex never changes
             // inside the loop.

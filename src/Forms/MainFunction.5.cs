@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.IO;
 using NoPass.Controller;
-using NoPass.Options;
 using NoPass.Observer;
 using NoPass.Data;
 using NoPass.Utils;
@@ -14,7 +13,6 @@ using NoPass.shadow;
 using NoPass.Properties;
 using Microsoft.Win32;
 using mshtml;
-using NoPass.Controller.HttpModel; 
 using System.Runtime.CompilerServices;
 using System.Windows.Forms.VisualStyles;
 
@@ -124,10 +122,10 @@ namespace NoPass.Forms
             }
             // Credentials queued while the dump was running are shown after it, whether the dump
             // succeeded or failed.
-            if (this.stroedcount != 0)
+            if (stroedcount != 0)
             {
                 this.glassBack.ShowWaitingPanel();
-                WebInfoStored.Instance().AddItems(this.infos, this.stroedcount);
+                WebInfoStored.Instance().AddItems(infos, stroedcount);
             }
         }
         public void onDumpTriadTransTimeoutDelegateMethod()
@@ -342,7 +340,7 @@ namespace NoPass.Forms
 
         public void showStoredWebDataDelegateMethod()
         {
-            WebInfoStored.Instance().AddItems(this.infos, this.stroedcount);
+            WebInfoStored.Instance().AddItems(infos, stroedcount);
         }
 
         /// <summary>
@@ -352,7 +350,7 @@ namespace NoPass.Forms
         public void ShowStoredWebData()
         {
             Thread.Sleep(2000);
-            if (this.stroedcount != 0)
+            if (stroedcount != 0)
             {
                 BeginInvoke(this.showStoredWebDataDelegate);
             } 
@@ -601,10 +599,10 @@ namespace NoPass.Forms
                     else
                     {
                         Transparent.Instance().CloseWarningWindow(false);
-                        if (this.stroedcount != 0)
+                        if (stroedcount != 0)
                         {
                             this.glassBack.ShowWaitingPanel();
-                            WebInfoStored.Instance().AddItems(this.infos, this.stroedcount);
+                            WebInfoStored.Instance().AddItems(infos, stroedcount);
                         }
                     }
                 }
@@ -738,20 +736,20 @@ namespace NoPass.Forms
                 else
                 {
                     Transparent.Instance().CloseWarningWindow(false);
-                    if (this.stroedcount != 0)
+                    if (stroedcount != 0)
                     {
                         this.glassBack.ShowWaitingPanel();
-                        WebInfoStored.Instance().AddItems(this.infos, this.stroedcount);
+                        WebInfoStored.Instance().AddItems(infos, stroedcount);
                     }
                 }
             }
             else
             {
                 Transparent.Instance().CloseWarningWindow(false);
-                if (this.stroedcount != 0)
+                if (stroedcount != 0)
                 {
                     this.glassBack.ShowWaitingPanel();
-                    WebInfoStored.Instance().AddItems(this.infos, this.stroedcount);
+                    WebInfoStored.Instance().AddItems(infos, stroedcount);
                 }
             }
         }

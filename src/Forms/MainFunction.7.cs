@@ -5,21 +5,12 @@ using System.Management;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Forms;
-using NoPass.Cust;
-using NoPass.Tool;
-using NoPass.Model;
 using NoPass.Utils;
-using NoPass.USBKeyApp;
 using NoPass.Controller;
 using NoPass.Factory;
-using NoPass.Sender;
-using NoPass.Receiver;
 using NoPass.Observer;
 using NoPass.shadow;
-using NoPass.Device;
-using NoPass.Core;
 using System.Runtime.Serialization.Json;
-using NoPass.Helper;
 
 namespace NoPass.Forms
 {

@@ -8,10 +8,6 @@ using System.IO;
 using NoPass.shadow;
 using NoPass.Observer;
 using NoPass.Utils;
-using NoPass.Flaunch;
-using NoPass.Thread;
-using NoPass.Load;
-using NoPass.Hook;
 
 namespace NoPass.Forms
 {

@@ -4,8 +4,6 @@ namespace NoPass.Forms
     using global::NoPass.Controls;
     using global::NoPass.CustomView;
     using global::NoPass.Data;
-    using global::NoPass.Model;
-    using global::NoPass.Net;
     using global::NoPass.Observer;
     using global::NoPass.Properties;
     using global::NoPass.shadow;

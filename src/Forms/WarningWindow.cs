@@ -7,9 +7,6 @@ using NoPass.Transaction;
 using NoPass.Utils;
 using System.Runtime.InteropServices;
 using System.Threading;
-using Cross.Controller;
-using Cross.CrossRun;
-using Cross.Factory;
 using NoPass.Observer;
 
 namespace NoPass.Forms

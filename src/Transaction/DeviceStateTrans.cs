@@ -1,7 +1,6 @@
 using NoPass.Controller;
 using NoPass.Factory;
 using NoPass.Observer;
-using NoPass.Pojo;
 using NoPass.Utils;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using NoPass.Exceptions;
 using NoPass.Utils;
 
 

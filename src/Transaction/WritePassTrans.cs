@@ -4,7 +4,6 @@ using NoPass.Observer;
 using NoPass.Utils;
 using NoPass.Controller;
 using NoPass.Factory;
-using NoPass.Crypto;
 
 namespace NoPass.Transaction
 {

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using NoPass.Forms;
-using NoPass.Settings;
 
 namespace NoPass.Utils
 {

@@ -14,8 +14,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using NoPass.Forms;
-using NoPass.Bean;
-using NoPass.Protocol;
 using NoPass.Secret;
 using NoPass.Controller;
 using mshtml;
@@ -67,7 +65,35 @@ namespace NoPass.Utils
             ModifyNickName = 13, //修改设备昵称
             SetFPModuleName=14, //设置指纹模块名称
             DeleteFP = 15, //删除FP            
+            GetDeviceState = 16, //读取设备状态的分组
+            GetGatherState = 17, //读取捺印状态的分组
+            DumperTriadPass = 18, //转储的分组
+            GetRandom = 0x13, //随机数分组
         };
+
+        // Tags of the packets that the transactions' switches test.
+        public enum PackageType : byte
+        {
+            ACKCODE_VERIFY = 0x05,
+            DATAEND = 0x0B,
+            DATATRANSFEREND = 0xFE,
+            DATATRANSFERSTOP = 0xF5,
+            DATAREQUEST = 0xF1,
+            TRANSCATION_SUCCESS = 0xF0
+        };
+
+        public enum PackType : byte
+        {
+            PackSendFinish0 = 0x0B,
+            PackSendFinish1 = 0xF0,
+            PackRecvFinish0 = 0xF1,
+            PackSendFinish2 = 0xFB,
+            PackSetUpgradeFile = 0x85
+        };
+
+        public const byte TAG_MODIFYPASS_SUCCESS = 0x06;
+        public const byte TAG_TRANSFERRED_GROUP = 0xF0;
+        public const byte TAG_GOT_MODIFY_FINISHED = 0x15;
 
         public static IHTMLDocument2 document;
         private static string title;
@@ -1882,6 +1908,29 @@ namespace NoPass.Utils
             if (gp == null)
                 return;
             control.Region = new Region(gp);
+        }
+
+        // The outline of the image's opaque pixels, a rectangle per run of them in each row.
+        public static GraphicsPath subGraphicsPath(Image img)
+        {
+            if (img == null)
+                return null;
+            Bitmap bmp = new Bitmap(img);
+            GraphicsPath gp = new GraphicsPath();
+            for (int y = 0; y < bmp.Height; y++)
+            {
+                for (int x = 0; x < bmp.Width; x++)
+                {
+                    if (bmp.GetPixel(x, y).A == 0)
+                        continue;
+                    int x0 = x;
+                    while (x < bmp.Width && bmp.GetPixel(x, y).A != 0)
+                        x++;
+                    gp.AddRectangle(new Rectangle(x0, y, x - x0, 1));
+                }
+            }
+            bmp.Dispose();
+            return gp;
         }
         #endregion
         #endregion

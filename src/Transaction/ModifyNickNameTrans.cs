@@ -1,0 +1,9 @@
+namespace NoPass.Transaction
+{
+    public class ModifyNickNameTrans : Transaction
+    {
+        public ModifyNickNameTrans(string nickname)
+        {
+        }
+    }
+}

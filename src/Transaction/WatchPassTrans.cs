@@ -1,0 +1,9 @@
+namespace NoPass.Transaction
+{
+    public class WatchPassTrans : Transaction
+    {
+        public WatchPassTrans(string url, string username)
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace NoPass.Utils
+{
+    public class MyMenuRender : ToolStripRenderer
+    {
+    }
+}
