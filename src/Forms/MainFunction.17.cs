@@ -17,7 +17,5 @@ namespace NoPass.Forms
         internal void infoPlain_Click(object sender, EventArgs e) { }
         internal void urlLable_Click(object sender, EventArgs e) { }
         internal void showAccount_TextChanged(object sender, EventArgs e) { }
-        internal void Encrypt(string src, string key, string destDir) { }
-        internal void Decrypt(string src, string key, string destDir) { }
     }
 }

@@ -1,0 +1,28 @@
+using NoPass.Com;
+using NoPass.Data;
+using NoPass.Utils;
+using Xunit;
+
+namespace NoPass.Tests
+{
+    public class DataTests
+    {
+        [Fact]
+        public void AccountLineInUserDataReadsBackAsUrlUserNameInfo()
+        {
+            string line = JsonConvert<Account>.ObjectToJson(new Account("rec", "bob", new byte[] { 1, 2, 3 }));
+            URLUserNameInfo info = JsonConvert<URLUserNameInfo>.JsonToObject(line);
+            Assert.Equal("rec", info.url);
+            Assert.Equal("bob", info.username);
+            Assert.Equal(new byte[] { 1, 2, 3 }, info.password);
+        }
+
+        [Fact]
+        public void DeviceDataFrameGivesTag23AndItsValue()
+        {
+            ComPacket packet = new ComPacket(new byte[] { 0x04, 0xFF, 0x0B, 0x1B, 0x05, 0x00, 0x00, 0x00, 0x05, 0x12, 0x00, 0xF1, 0x01, 0x20 });
+            Assert.Equal(0x23, packet.GetTag());
+            Assert.Equal(new byte[] { 0xF1, 0x01, 0x20 }, packet.GetVal());
+        }
+    }
+}

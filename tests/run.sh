@@ -1,0 +1,30 @@
+#!/bin/bash
+# Builds the program, the stand-ins and the tests, then runs the tests under Mono (on Xvfb when
+# there is no display). Prints "N passed, N failed" and exits non-zero when a test fails.
+set -e
+cd "$(dirname "$0")/.."
+dotnet build -v q --nologo src/NoPass.csproj
+dotnet build -v q --nologo tests/NoPass.Tests/NoPass.Tests.csproj
+bash stubs/build.sh
+if [ -z "$DISPLAY" ]; then
+  Xvfb :97 -screen 0 1280x1024x24 >/dev/null 2>&1 &
+  xvfb=$!
+  trap 'kill $xvfb' EXIT
+  export DISPLAY=:97
+  sleep 1
+fi
+export MONO_IOMAP=all PATH="$PWD/stubs/bin:$PATH"
+out=$(mktemp)
+set +e
+mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
+  tests/NoPass.Tests/bin/Debug/net48/NoPass.Tests.dll -parallel none 2>&1 | tee "$out"
+set -e
+line=$(grep -E 'Total: [0-9]+' "$out" | tail -1)
+total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/')
+errors=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
+failed=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
+skipped=$(echo "$line" | sed -E 's/.*Skipped: ([0-9]+).*/\1/')
+[ -n "$total" ] || { echo "0 passed, 1 failed"; exit 1; }
+bad=$((failed + errors))
+echo "$((total - failed - skipped)) passed, $bad failed"
+[ "$bad" -eq 0 ]
