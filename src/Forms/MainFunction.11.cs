@@ -397,6 +397,8 @@ namespace NoPass.Forms
 
                     WEB.Instance().picName = FavoritesInfo[selectListIndex].picname;
                     WEB.Instance().T = FavoritesInfo[selectListIndex].T;
+                    WEB.Instance().module[0] = FavoritesInfo[selectListIndex].moduleTypeIndex;
+                    WEB.Instance().module[1] = FavoritesInfo[selectListIndex].moduleIndex;
 
                     // Favorite web entries use the same web flag values, type part 0.
                     if (Util.byteToString(FavoritesInfo[selectListIndex].flag) == Util.MakeFlag(0, 0, 1) || Util.byteToString(FavoritesInfo[selectListIndex].flag) == Util.MakeFlag(0, 1, 1))
@@ -484,6 +486,7 @@ namespace NoPass.Forms
                     APP.Instance().selectImgList = appClassifyImg;
                     APP.Instance().comboBox1.Text = "效率";
                     APP.Instance().comboBox1_SelectedIndexChanged(null, null);
+                    APP.Instance().picName = FavoritesInfo[selectListIndex].picname;
                     APP.Instance().appnameText.Text = FavoritesInfo[selectListIndex].account;
                     APP.Instance().usernameText.Text = FavoritesInfo[selectListIndex].username;
                     APP.Instance().infoText.Text = FavoritesInfo[selectListIndex].custominfo1;

@@ -142,6 +142,7 @@ namespace NoPass.Forms
                 (showInfo.Text != "●●●●●●●●" && (infotype == (byte)2 || favoritesFlag == (byte)3)))
             {
                 this.isAlreadyRead = true;
+                if (isCopyPass || isRun) onReadPassFinishDelegateMethod(infotype == 2 || favoritesFlag == 3 ? showInfo.Text : showPassword.Text);
             }
             else
             {
@@ -193,6 +194,7 @@ namespace NoPass.Forms
             // A false isRun makes the read result show or copy the value instead of opening the
             // browser.
             this.isRun = false;
+            this.isCopyPass = true;
 
             (new Thread(new ThreadStart(this.GetPassWord))
             {
@@ -240,6 +242,7 @@ namespace NoPass.Forms
         {
             int i = 0;
             dataItemIndex.Clear();
+            deleteSuccessCount = 0;
 
             for (int j = 0; j < infoList.SelectedItems.Count; ++j)
             {
@@ -275,6 +278,7 @@ namespace NoPass.Forms
                 autoEvent = new AutoResetEvent(false);
                 this.isDeletePass = true;
                 this.selectItemIndex = (byte)index;
+                this.selectListIndex = (infotype == 0 ? WebInfo : infotype == 1 ? APPInfo : infotype == 2 ? ImportantInfo : FavoritesInfo).FindIndex(p => p.index == index);
                 TransController.Instance().DeletePass((byte)this.selectType, (byte)index);
                 autoEvent.WaitOne();
             }

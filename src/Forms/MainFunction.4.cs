@@ -46,7 +46,7 @@ namespace NoPass.Forms
                 }
                 else
                 {
-                    String type = Util.byteToString(crypto.moduleTypeIndex) + Util.byteToString(crypto.moduleIndex) + crypto.url;
+                    String type = Util.byteToString(crypto.moduleTypeIndex) + Util.byteToString(crypto.moduleIndex) + WebInfo[selectListIndex].url;
                     tempUrl = TransPacketFactory.Instance().makeUrl(Util.byteToString(WebInfo[selectListIndex].flag), WebInfo[selectListIndex].index, WebInfo[selectListIndex].picname, WebInfo[selectListIndex].account, WebInfo[selectListIndex].filename, type, WebInfo[selectListIndex].username, WebInfo[selectListIndex].custominfo1, crypto.T);
                 }
                 // tempUrl must describe the record before the edit so the store can find it. That

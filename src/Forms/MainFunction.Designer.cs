@@ -288,7 +288,7 @@ namespace NoPass.Forms
             this.CopyUsername1.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.U | System.Windows.Forms.Keys.Control)));
             this.CopyUsername1.Size = new System.Drawing.Size(182, 22);
             this.CopyUsername1.Text = "复制用户名";
-            this.CopyUsername1.Click += new System.EventHandler(this.copyUsername_Click);
+            this.CopyUsername1.Click += new System.EventHandler(this.CopyUsernameToClipboard_Click);
             // 
             // Line4
             // 
@@ -302,7 +302,7 @@ namespace NoPass.Forms
             this.CopyPassword1.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.P | System.Windows.Forms.Keys.Control)));
             this.CopyPassword1.Size = new System.Drawing.Size(182, 22);
             this.CopyPassword1.Text = "复制密码";
-            this.CopyPassword1.Click += new System.EventHandler(this.copyPassword_Click);
+            this.CopyPassword1.Click += new System.EventHandler(this.CopyPasswordToClipboard_Click);
             // 
             // Line5
             // 
@@ -358,7 +358,7 @@ namespace NoPass.Forms
             this.Delete1.ShortcutKeys = System.Windows.Forms.Keys.Delete;
             this.Delete1.Size = new System.Drawing.Size(182, 22);
             this.Delete1.Text = "删除";
-            this.Delete1.Click += new System.EventHandler(this.delete_Click);
+            this.Delete1.Click += new System.EventHandler(this.Delete1_Click);
             // 
             // BatteryPercent
             // 
@@ -1402,7 +1402,7 @@ namespace NoPass.Forms
             this.copyUsername.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
             this.copyUsername.TabIndex = 26;
             this.copyUsername.TabStop = false;
-            this.copyUsername.Click += new System.EventHandler(this.copyUsername_Click);
+            this.copyUsername.Click += new System.EventHandler(this.CopyUsernameToClipboard_Click);
             // 
             // copyUrl
             // 
@@ -1415,7 +1415,7 @@ namespace NoPass.Forms
             this.copyUrl.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
             this.copyUrl.TabIndex = 25;
             this.copyUrl.TabStop = false;
-            this.copyUrl.Click += new System.EventHandler(this.copyUrl_Click);
+            this.copyUrl.Click += new System.EventHandler(this.CopyURLToClipboard_Click);
             // 
             // showUrl
             // 
@@ -1443,7 +1443,7 @@ namespace NoPass.Forms
             this.urlLable.Size = new System.Drawing.Size(43, 17);
             this.urlLable.TabIndex = 22;
             this.urlLable.Text = "URL：";
-            this.urlLable.Click += new System.EventHandler(this.urlLable_Click);
+            this.urlLable.Click += new System.EventHandler(this.CopyURLToClipboard_Click);
             // 
             // passwordLable
             // 
@@ -1490,7 +1490,7 @@ namespace NoPass.Forms
             this.copyPassword.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
             this.copyPassword.TabIndex = 17;
             this.copyPassword.TabStop = false;
-            this.copyPassword.Click += new System.EventHandler(this.copyPassword_Click);
+            this.copyPassword.Click += new System.EventHandler(this.CopyPasswordToClipboard_Click);
             // 
             // infoLable
             // 
@@ -1525,7 +1525,7 @@ namespace NoPass.Forms
             this.delete.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
             this.delete.TabIndex = 5;
             this.delete.TabStop = false;
-            this.delete.Click += new System.EventHandler(this.delete_Click);
+            this.delete.Click += new System.EventHandler(this.Delete1_Click);
             // 
             // edit
             // 

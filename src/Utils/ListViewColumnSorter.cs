@@ -3,13 +3,27 @@ using System.Windows.Forms;
 
 namespace NoPass.Utils
 {
+    /// <summary>
+    /// Orders ListView rows by the text of one column. The comparison is the culture string order
+    /// that MainFunction.listSort uses (OrderBy on strings), so the rows and the lists behind them
+    /// end up in the same order. Order None leaves the rows as they are.
+    /// </summary>
     public class ListViewColumnSorter : IComparer
     {
-        public SortOrder Order;
+        public int SortColumn;
+        public SortOrder Order = SortOrder.None;
 
         public int Compare(object x, object y)
         {
-            return 0;
+            if (Order == SortOrder.None)
+                return 0;
+            int r = string.Compare(Text((ListViewItem)x), Text((ListViewItem)y));
+            return Order == SortOrder.Descending ? -r : r;
+        }
+
+        private string Text(ListViewItem item)
+        {
+            return SortColumn < item.SubItems.Count ? item.SubItems[SortColumn].Text : "";
         }
     }
 }
