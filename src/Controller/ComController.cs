@@ -699,7 +699,10 @@ namespace NoPass.Controller
                                     mIsAdapted = true;
 									// A threshold of 1 fires DataReceived for every byte that
 									// arrives. Partial frames are then rebuilt in the cache.
-									mSerialPort.ReceivedBytesThreshold = 1;
+									// Mono has no threshold (NotImplementedException) and never raises
+									// DataReceived, so a read loop of its own feeds the same handler.
+									try { mSerialPort.ReceivedBytesThreshold = 1; }
+									catch (NotImplementedException) { StartReadLoop(); }
                                     mSerialPort.DataReceived += new SerialDataReceivedEventHandler(OnComDataReceived);
                                     Logger.WriteLine("Adapt com port success:{0}", mSerialPort.PortName);
                                     return;
@@ -954,6 +957,29 @@ namespace NoPass.Controller
                     Logger.WriteLine("Read Exception:{0}", mSerialPort.PortName + "\n" + ex);
                 }
             }
+        }
+
+        private Thread mReadThread;
+        /// <summary>
+        /// Polls the adapted port on a background thread while it stays open. One loop at a time.
+        /// </summary>
+        private void StartReadLoop()
+        {
+            if (mReadThread != null && mReadThread.IsAlive)
+            {
+                return;
+            }
+            mReadThread = new Thread(() =>
+            {
+                SerialPort port;
+                while ((port = mSerialPort) != null && port.IsOpen)
+                {
+                    try { if (port.BytesToRead > 0) OnComDataReceived(port, null); } catch (Exception) { }
+                    Thread.Sleep(5);
+                }
+            });
+            mReadThread.IsBackground = true;
+            mReadThread.Start();
         }
 
         private void OnComAdapt(bool success)
