@@ -15,3 +15,7 @@ find .. -path ../stubs -prune -o -name NoPass.exe -path '*/bin/*' -print | while
   sed -i -e '/libwinapi\.so/d' -e '/<\/configuration>/d' "$cfg"
   { grep '<dllmap' winapi/NoPass.exe.config | sed "s#@LIB@#$lib#"; echo '</configuration>'; } >> "$cfg"
 done
+
+# --- Dongle + fingerprint device stand-in (DeviceStandIn.exe) and its pty ioctl shim (ptyshim.so) ---
+gcc -shared -fPIC -O2 -Wall -o bin/ptyshim.so ptyshim/ptyshim.c -ldl
+dotnet build -nologo -v q DeviceStandIn -o bin/DeviceStandIn
