@@ -2,12 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using NoPass.Controller;
 using NoPass.Data;
 using NoPass.Observer;
+using NoPass.Properties;
 using NoPass.Utils;
 
 namespace NoPass.Forms
 {
+    /// <summary>
+    /// The start window: finds the dongle, lists the devices the scan finds (name, MAC, signal)
+    /// and, once the user picks one, connects to it and hands over to MainFunction. MainFunction
+    /// shows it again to switch devices (MainFunction.2.cs, case 16).
+    /// </summary>
     public class Search : Form, ComObserver, TransObserver
     {
         private static Search instance;
@@ -18,12 +25,187 @@ namespace NoPass.Forms
             return instance;
         }
         public ListBox deviceList;
+        /// <summary>Seconds left in the search countdown shown at the top.</summary>
         public int searchCount;
         public Timer timer1;
+        /// <summary>Covers the list while the picked device is being connected.</summary>
         public Control glassCover;
+        /// <summary>The picked device already has its fingerprint here (it is the bonded one),
+        /// so MainFunction unlocks with it instead of enrolling a first fingerprint.</summary>
         public bool isGatherFP;
-        public void onComAdapt(bool success) { }
-        public void onLeScan(string name, byte[] mac, byte rssi) { }
+        private Label tip = new Label();
+        private Button retry = new Button();
+
+        /// <summary>One row of deviceList.</summary>
+        private class DeviceItem
+        {
+            public string name;
+            public byte[] mac;
+            public byte rssi;
+            public override string ToString()
+            {
+                // The MAC comes least significant byte first; rssi is a signed dBm value.
+                byte[] m = (byte[])mac.Clone();
+                Array.Reverse(m);
+                sbyte dbm = (sbyte)rssi;
+                return name + "    " + BitConverter.ToString(m).Replace("-", ":") + "    " + dbm + " dBm"
+                    + (dbm < -90 ? "  " + Resources.Signal : "");
+            }
+        }
+
+        private Search()
+        {
+            Text = "NoPass";
+            Icon = Resources.logo;
+            ClientSize = new Size(380, 420);
+            FormBorderStyle = FormBorderStyle.FixedSingle;
+            MaximizeBox = false;
+            StartPosition = FormStartPosition.CenterScreen;
+            BackColor = Color.White;
+            Font = new Font("微软雅黑", 10f);
+            tip.SetBounds(12, 10, 260, 30);
+            tip.TextAlign = ContentAlignment.MiddleLeft;
+            tip.ForeColor = FormConstUtil.inBlue;
+            retry.SetBounds(280, 10, 88, 30);
+            retry.Text = Resources.Reload;
+            retry.Visible = false;
+            retry.Click += retry_Click;
+            deviceList = new ListBox();
+            deviceList.SetBounds(12, 48, 356, 360);
+            deviceList.IntegralHeight = false;
+            deviceList.MouseClick += deviceList_MouseClick;
+            LoadingPanel cover = new LoadingPanel();
+            cover.BackColor = FormConstUtil.glassCoverColor;
+            cover.Alpha = 0x7d;
+            cover.Bounds = ClientRectangle;
+            cover.Visible = false;
+            glassCover = cover;
+            timer1 = new Timer();
+            timer1.Interval = 1000;
+            timer1.Tick += timer1_Tick;
+            Controls.AddRange(new Control[] { glassCover, tip, retry, deviceList });
+            Load += Search_Load;
+        }
+
+        private void Search_Load(object sender, EventArgs e)
+        {
+            ComController.Instance().AddObserver(this);
+            TransController.Instance().AddObserver(this);
+            if (DeviceManager.Instance().HasBondDevice())
+                DeviceManager.Instance().SetDefaultConnectedInfo();
+            tip.Text = Resources.InSearching;
+            ComController.Instance().AdaptCom();
+        }
+
+        /// <summary>Counts the search down; at 0 the list stays and the user is asked to pick.
+        /// The scan itself goes on until a device is picked.</summary>
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            if (searchCount > 0)
+                searchCount--;
+            if (searchCount > 0)
+            {
+                tip.Text = Resources.InSearching + searchCount;
+                return;
+            }
+            timer1.Enabled = false;
+            tip.Text = Resources.SelectDeviceText;
+            retry.Visible = true;
+        }
+
+        /// <summary>Looks for the dongle again after it was missing, or searches again.</summary>
+        private void retry_Click(object sender, EventArgs e)
+        {
+            retry.Visible = false;
+            tip.Text = Resources.InSearching;
+            if (!ComController.Instance().IsComAdapted())
+            {
+                ComController.Instance().AdaptCom();
+                return;
+            }
+            deviceList.Items.Clear();
+            StartSearch();
+        }
+
+        private void StartSearch()
+        {
+            ComController.Instance().StartScan();
+            searchCount = 5;
+            tip.Text = Resources.InSearching + searchCount;
+            timer1.Enabled = true;
+        }
+
+        private void deviceList_MouseClick(object sender, MouseEventArgs e)
+        {
+            int i = deviceList.IndexFromPoint(e.Location);
+            if (i >= 0)
+                ConnectTo((DeviceItem)deviceList.Items[i]);
+        }
+
+        /// <summary>
+        /// Stops the scan, connects to the picked device and hands over to MainFunction. The
+        /// main window subscribes before the connect command goes out, so it sees the link come
+        /// up and then asks for the first enrolment (new device) or for the unlocking finger.
+        /// </summary>
+        private void ConnectTo(DeviceItem item)
+        {
+            timer1.Enabled = false;
+            glassCover.Visible = true;
+            glassCover.BringToFront();
+            glassCover.Update();
+            ComController.Instance().StopScan();
+            ComController.Instance().Connect(item.mac, item.name);
+            isGatherFP = DeviceManager.Instance().IsBondedDevice(item.mac);
+
+            ComController.Instance().RemoveObserver(this);
+            TransController.Instance().RemoveObserver(this);
+            MainFunction main = MainFunction.Instance();
+            // The lock panel shows the enrolment figure for a new device and the unlock prompt
+            // for the bonded one; the first enrolment turns them round (MainFunction.3.cs:466).
+            main.FPPic.Visible = main.FPTips.Visible = main.placeFP.Visible = !isGatherFP;
+            main.currentDevice.Visible = main.LOCK.Visible = main.mBleState.Visible = main.ulockTips.Visible = isGatherFP;
+            main.Show();
+            if (main.isChangeDevice)
+            {
+                main.isChangeDevice = false;
+                main.lockSoftware.Visible = !isGatherFP;
+                main.ConnectChangeDevice();
+            }
+            Hide();
+            ComController.Instance().ConnectImp(item.mac);
+        }
+
+        private void AddOrUpdate(string name, byte[] mac, byte rssi)
+        {
+            foreach (DeviceItem it in deviceList.Items)
+            {
+                if (Util.IsSameArray(it.mac, mac))
+                {
+                    it.rssi = rssi;
+                    deviceList.Items[deviceList.Items.IndexOf(it)] = it;
+                    return;
+                }
+            }
+            deviceList.Items.Add(new DeviceItem { name = name, mac = mac, rssi = rssi });
+        }
+
+        public void onComAdapt(bool success)
+        {
+            BeginInvoke(new Action(delegate
+            {
+                if (success)
+                {
+                    StartSearch();
+                    return;
+                }
+                tip.Text = Resources.InsertBluetoothAdapter;
+                retry.Visible = true;
+            }));
+        }
+        public void onLeScan(string name, byte[] mac, byte rssi)
+        {
+            BeginInvoke(new Action(delegate { AddOrUpdate(name, mac, rssi); }));
+        }
         public void onConnectStateChange(byte state) { }
         public void onDataRecv(byte[] data) { }
         public void onNotify(byte code) { }
