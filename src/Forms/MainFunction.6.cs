@@ -140,7 +140,7 @@ namespace NoPass.Forms
 
         public void onUpgradeDevSoftTransTimeout(Byte fileId)
         {
-            this.BeginInvoke(onUpgradeDevSoftTransResultDelegate);
+            this.BeginInvoke(onUpgradeDevSoftTransTimeoutDelegate);
         }
 
         public void onIncrementProgress()

@@ -277,6 +277,7 @@ namespace NoPass.Transaction
             List<TransObserver> _Observers = TransController.Instance().GetTransObservers();
             foreach (TransObserver observer in _Observers)
             {
+                observer.onSynDeviceInfoTransTimeout();
             }
         }
 
