@@ -195,7 +195,7 @@ namespace DeviceStandIn
                 case 0x03:
                     rec = v.Length == 2 ? Find(v[1]) : Find(url, user);
                     byte code = rec == null || r == null ? (byte)0x21 : (byte)0x20;
-                    if (code == 0x20 && v.Length == 2 && v[0] == 1 && Take() != Finger.Match) code = 0x22; // verify again
+                    if (code == 0x20 && v.Length == 2 && (v[0] == 1 || (rec.Url[0] & 1) == 1) && Take() != Finger.Match) code = 0x22; // verify again: asked, or set in the record's flag (bit 0)
                     if (code == 0x20 && v.Length != 2) // by url: the user name UN comes under R
                     {
                         string un = pw == null ? null : Text(Aes(r, pw, false));
