@@ -348,6 +348,16 @@ namespace NoPass.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        public static System.Drawing.Bitmap authbackground {
+            get {
+                object obj = ResourceManager.GetObject("authbackground", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to 启动验证失败！.
         /// </summary>
         public static string AuthFailedText {
@@ -371,6 +381,16 @@ namespace NoPass.Properties {
         public static string AuthFpTimeout {
             get {
                 return ResourceManager.GetString("AuthFpTimeout", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        public static System.Drawing.Bitmap authpicture {
+            get {
+                object obj = ResourceManager.GetObject("authpicture", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -2915,6 +2935,16 @@ namespace NoPass.Properties {
         public static string ReadPassFailRetry {
             get {
                 return ResourceManager.GetString("ReadPassFailRetry", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        public static System.Drawing.Bitmap readpassostoken {
+            get {
+                object obj = ResourceManager.GetObject("readpassostoken", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
