@@ -4530,25 +4530,5 @@ namespace NoPass.Properties {
                 return ResourceManager.GetString("YourPasswordIs", resourceCulture);
             }
         }
-        internal static System.Drawing.Bitmap authbackground {
-            get {
-                object obj = ResourceManager.GetObject("authbackground", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-
-        internal static System.Drawing.Bitmap authpicture {
-            get {
-                object obj = ResourceManager.GetObject("authpicture", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-
-        internal static System.Drawing.Bitmap readpassostoken {
-            get {
-                object obj = ResourceManager.GetObject("readpassostoken", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
     }
 }
