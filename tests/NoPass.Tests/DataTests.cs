@@ -1,5 +1,6 @@
 using NoPass.Com;
 using NoPass.Data;
+using NoPass.Forms;
 using NoPass.Utils;
 using Xunit;
 
@@ -23,6 +24,15 @@ namespace NoPass.Tests
             ComPacket packet = new ComPacket(new byte[] { 0x04, 0xFF, 0x0B, 0x1B, 0x05, 0x00, 0x00, 0x00, 0x05, 0x12, 0x00, 0xF1, 0x01, 0x20 });
             Assert.Equal(0x23, packet.GetTag());
             Assert.Equal(new byte[] { 0xF1, 0x01, 0x20 }, packet.GetVal());
+        }
+
+        [Fact]
+        public void MainWindowLoadsItsTemplatesAndImageLists()
+        {
+            MainFunction main = MainFunction.Instance();
+            Assert.NotEmpty(main.emails);
+            Assert.All(main.emails, item => Assert.True(main.webImg.Images.ContainsKey(item.picname + ".png")));
+            Assert.Equal(113, main.webImg.Images.Count);
         }
     }
 }
