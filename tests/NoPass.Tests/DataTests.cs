@@ -33,6 +33,7 @@ namespace NoPass.Tests
             Assert.NotEmpty(main.emails);
             Assert.All(main.emails, item => Assert.True(main.webImg.Images.ContainsKey(item.picname + ".png")));
             Assert.Equal(113, main.webImg.Images.Count);
+            Assert.NotNull(Important.Instance());
         }
     }
 }
