@@ -348,6 +348,16 @@ namespace NoPass.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        public static System.Drawing.Bitmap authbackground {
+            get {
+                object obj = ResourceManager.GetObject("authbackground", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to 启动验证失败！.
         /// </summary>
         public static string AuthFailedText {
@@ -371,6 +381,16 @@ namespace NoPass.Properties {
         public static string AuthFpTimeout {
             get {
                 return ResourceManager.GetString("AuthFpTimeout", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        public static System.Drawing.Bitmap authpicture {
+            get {
+                object obj = ResourceManager.GetObject("authpicture", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -2919,6 +2939,16 @@ namespace NoPass.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        public static System.Drawing.Bitmap readpassostoken {
+            get {
+                object obj = ResourceManager.GetObject("readpassostoken", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to 口令恢复操作成功.
         /// </summary>
         public static string ReadPassSuccess {
@@ -4498,26 +4528,6 @@ namespace NoPass.Properties {
         public static string YourPasswordIs {
             get {
                 return ResourceManager.GetString("YourPasswordIs", resourceCulture);
-            }
-        }
-        internal static System.Drawing.Bitmap authbackground {
-            get {
-                object obj = ResourceManager.GetObject("authbackground", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-
-        internal static System.Drawing.Bitmap authpicture {
-            get {
-                object obj = ResourceManager.GetObject("authpicture", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-
-        internal static System.Drawing.Bitmap readpassostoken {
-            get {
-                object obj = ResourceManager.GetObject("readpassostoken", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
             }
         }
     }
