@@ -16,10 +16,10 @@ fi
 export MONO_IOMAP=all PATH="$PWD/stubs/bin:$PATH"
 out=$(mktemp)
 set +e
-mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
+LD_PRELOAD="$PWD/stubs/bin/ptyshim.so" mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
   tests/NoPass.Tests/bin/Debug/net48/NoPass.Tests.dll -parallel none 2>&1 | tee "$out"
 set -e
-line=$(grep -E 'Total: [0-9]+' "$out" | tail -1)
+line=$(grep -aE 'Total: [0-9]+' "$out" | tail -1)
 total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/')
 errors=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
 failed=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')

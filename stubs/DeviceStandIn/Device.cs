@@ -119,7 +119,12 @@ namespace DeviceStandIn
             }
             List<KeyValuePair<byte, byte[]>> g = mGroup;
             mGroup = new List<KeyValuePair<byte, byte[]>>();
-            if (g.Count == 0) return;
+            if (g.Count == 0) // an empty value goes out as F0 00 alone: the user name or the password / UN
+            {
+                if (mCmd == null) return;
+                byte c0 = mCmd[0].Key;
+                g.Add(new KeyValuePair<byte, byte[]>(c0 == 0x0B || (c0 != 0x01 && c0 != 0x06 && !Has(0x14)) ? (byte)0x14 : (byte)0x12, new byte[0]));
+            }
             if (IsCommand(g[0].Key)) mCmd = g;
             else if (mCmd == null) return;
             else mData[g[0].Key] = g.SelectMany(p => p.Value).ToArray();

@@ -37,6 +37,8 @@ namespace DeviceStandIn
         public Device Linked { get; private set; }
         /// <summary>When set, the notify write after a connect waits for PressButton.</summary>
         public bool ButtonRequired;
+        /// <summary>When set, the device ignores what the program writes (it never answers).</summary>
+        public volatile bool Silent;
         /// <summary>How long a scan runs before the scan-end event.</summary>
         public int ScanMs = 3000;
         internal readonly object Lock = new object();
@@ -186,7 +188,7 @@ namespace DeviceStandIn
                     Notify(!mWaitButton);
                     break;
                 case 0xFDB6: // GATT write of one device packet
-                    if (Linked != null && !mWaitButton) Linked.OnData(c.Skip(8));
+                    if (Linked != null && !mWaitButton && !Silent) Linked.OnData(c.Skip(8));
                     break;
             }
         }

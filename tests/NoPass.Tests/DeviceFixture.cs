@@ -1,0 +1,75 @@
+using System;
+using System.Diagnostics;
+using System.Threading;
+using DeviceStandIn;
+using NoPass.Controller;
+using NoPass.Observer;
+using Xunit;
+
+namespace NoPass.Tests
+{
+    /// <summary>
+    /// Test classes that talk to the device join this collection: [Collection("device")].
+    /// </summary>
+    [CollectionDefinition("device")]
+    public class DeviceCollection : ICollectionFixture<DeviceFixture> { }
+
+    /// <summary>
+    /// Starts the dongle+device stand-in once per test run and connects the program's
+    /// ComController to it the way the search window does (TransController registered as in
+    /// Program.Main, AdaptCom, StartScan, Connect + ConnectImp). The stand-in stays up until the
+    /// process exits.
+    /// </summary>
+    public class DeviceFixture : ComObserver
+    {
+        public const string Name = "FpTest";
+        private static StandIn sStandIn;
+        private volatile bool mAdapted, mAdaptFailed, mConnected;
+        private volatile byte[] mMac;
+
+        public StandIn StandIn { get { return sStandIn; } }
+        public Device Device { get { return sStandIn.Device; } }
+
+        public DeviceFixture()
+        {
+            lock (typeof(DeviceFixture))
+            {
+                if (sStandIn != null)
+                    return;
+                sStandIn = new StandIn(null, Name);
+                AppDomain.CurrentDomain.ProcessExit += (s, e) => sStandIn.Dispose();
+                ComController com = ComController.Instance();
+                com.AddObserver(TransController.Instance());
+                com.AddObserver(this);
+                com.AdaptCom();
+                Assert.True(WaitFor(() => mAdapted || mAdaptFailed, 60000) && mAdapted, "no dongle found");
+                com.StartScan();
+                Assert.True(WaitFor(() => mMac != null, 10000), "device not found by the scan");
+                com.Connect(mMac, Name);
+                com.ConnectImp(mMac);
+                Assert.True(WaitFor(() => mConnected, 10000), "device did not connect");
+                Assert.NotNull(sStandIn.Linked);
+                com.RemoveObserver(this);
+            }
+        }
+
+        /// <summary>Polls until the condition holds; false when ms pass first.</summary>
+        public static bool WaitFor(Func<bool> done, int ms)
+        {
+            Stopwatch w = Stopwatch.StartNew();
+            while (!done())
+            {
+                if (w.ElapsedMilliseconds > ms)
+                    return false;
+                Thread.Sleep(10);
+            }
+            return true;
+        }
+
+        void ComObserver.onComAdapt(bool success) { if (success) mAdapted = true; else mAdaptFailed = true; }
+        void ComObserver.onLeScan(string name, byte[] mac, byte rssi) { if (name == Name) mMac = mac; }
+        void ComObserver.onConnectStateChange(byte state) { if (state == 0) mConnected = true; }
+        void ComObserver.onDataRecv(byte[] data) { }
+        void ComObserver.onNotify(byte code) { }
+    }
+}
