@@ -22,7 +22,9 @@ log=$(mktemp); fifo=$(mktemp -u); mkfifo "$fifo"; exec 3<>"$fifo"; rm "$fifo"
 mono stubs/bin/DeviceStandIn/DeviceStandIn.exe "$@" <&3 >"$log" 2>&1 & pids+=($!)
 until grep -q ' -> ' "$log"; do kill -0 ${pids[-1]} || { cat "$log"; exit 1; }; sleep 0.2; done
 tail -f "$log" & pids+=($!)
-(cd $out && MONO_IOMAP=all LD_PRELOAD="$root/stubs/bin/ptyshim.so" PATH="$root/stubs/bin:$PATH" \
+# MONO_XSYNC: drawing done from the device's callbacks reaches the X server at once, not
+# with the next mouse or key event.
+(cd $out && MONO_XSYNC=1 MONO_IOMAP=all LD_PRELOAD="$root/stubs/bin/ptyshim.so" PATH="$root/stubs/bin:$PATH" \
   exec mono NoPass.exe) & np=$!
 while kill -0 $np 2>/dev/null; do
   rc=0; IFS= read -r -t 1 line || rc=$?

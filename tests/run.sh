@@ -14,10 +14,14 @@ if [ -z "$DISPLAY" ]; then
   sleep 1
 fi
 export MONO_IOMAP=all PATH="$PWD/stubs/bin:$PATH"
+shim=$PWD/stubs/bin/ptyshim.so
 out=$(mktemp)
+runner=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
+dll=$PWD/tests/NoPass.Tests/bin/Debug/net48/NoPass.Tests.dll
+# The program keeps its files in the working folder and under $HOME: a fresh one for each run.
+home=$(mktemp -d)
 set +e
-mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
-  tests/NoPass.Tests/bin/Debug/net48/NoPass.Tests.dll -parallel none 2>&1 | tee "$out"
+(cd "$home" && HOME="$home" LD_PRELOAD="$shim" mono "$runner" "$dll" -parallel none 2>&1) | tee "$out"
 set -e
 line=$(grep -E 'Total: [0-9]+' "$out" | tail -1)
 total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/')

@@ -44,6 +44,12 @@ namespace NoPass.Forms
             Controls.Add(cancel);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && Modal) Close(); // Mono re-enables the owner only when a dialog closes
+            base.Dispose(disposing);
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);

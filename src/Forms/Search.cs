@@ -138,8 +138,10 @@ namespace NoPass.Forms
         private void deviceList_MouseClick(object sender, MouseEventArgs e)
         {
             int i = deviceList.IndexFromPoint(e.Location);
+            // After the list has let go of the mouse: a window hidden while it holds the mouse
+            // keeps it from every other window (Mono).
             if (i >= 0)
-                ConnectTo((DeviceItem)deviceList.Items[i]);
+                BeginInvoke(new Action<int>(ConnectTo), i);
         }
 
         /// <summary>
@@ -147,8 +149,9 @@ namespace NoPass.Forms
         /// main window subscribes before the connect command goes out, so it sees the link come
         /// up and then asks for the first enrolment (new device) or for the unlocking finger.
         /// </summary>
-        private void ConnectTo(DeviceItem item)
+        internal void ConnectTo(int row)
         {
+            DeviceItem item = (DeviceItem)deviceList.Items[row];
             timer1.Enabled = false;
             glassCover.Visible = true;
             glassCover.BringToFront();
