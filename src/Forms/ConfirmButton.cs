@@ -46,7 +46,9 @@ namespace NoPass.Forms
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && Modal) Close(); // Mono re-enables the owner only when a dialog closes
+            // Mono: a dialog disposed inside its own loop never leaves that loop (its owner stays
+            // disabled); it is closed instead, and disposed by the next call.
+            if (disposing && Modal) { Close(); return; }
             base.Dispose(disposing);
         }
 

@@ -10,7 +10,9 @@ namespace NoPass.Forms
             {
                 components.Dispose();
             }
-            if (disposing && Modal) Close(); // Mono re-enables the owner only when a dialog closes
+            // Mono: a dialog disposed inside its own loop never leaves that loop (its owner stays
+            // disabled); it is closed instead, and disposed by the next call.
+            if (disposing && Modal) { Close(); return; }
             base.Dispose(disposing);
         }
 

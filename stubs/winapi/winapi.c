@@ -202,6 +202,7 @@ typedef struct { unsigned cb, time; } LASTINPUTINFO;
 int GetLastInputInfo(LASTINPUTINFO *l) { struct timespec t; clock_gettime(CLOCK_MONOTONIC, &t); l->time = t.tv_sec * 1000u + t.tv_nsec / 1000000; return 1; }
 void *FindWindowEx(void *parent, unsigned after, const char *cls, const char *name) { LOG("FindWindowEx(%s, %s) -> 0\n", S(cls), S(name)); return NULL; }
 int SetForegroundWindow(void *hwnd) { LOG("SetForegroundWindow(%p)\n", hwnd); return 1; }
+void SwitchToThisWindow(void *hwnd, int altTab) { LOG("SwitchToThisWindow(%p, %d)\n", hwnd, altTab); }
 void *GetForegroundWindow(void) { return NULL; }
 int GetWindowRect(void *hwnd, int *r) { memset(r, 0, 16); return 0; }
 int SetClassLong(void *hwnd, int i, int v) { return 0; }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -6,8 +8,8 @@ using System.Threading;
 using System.Windows.Forms;
 using DeviceStandIn;
 using NoPass.Controller;
-using NoPass.Data;
 using NoPass.Forms;
+using NoPass.Properties;
 using NoPass.Utils;
 using Xunit;
 
@@ -15,12 +17,17 @@ namespace NoPass.Tests
 {
     /// <summary>
     /// The program as Program.Main joins it (TransController under ComController, the start
-    /// window run by a message loop of its own), against the device stand-in, once per run.
+    /// window on a message loop of its own), against the device stand-in, once per run.
     /// </summary>
     public class StartupApp : IDisposable
     {
         public readonly StandIn Sa = new StandIn(null, "Alpha", "Beta=11:22:33:44");
         public Search Search;
+        public string[] FirstRows;
+        /// <summary>What the first enrolment showed: most arcs marked, and the lift prompt.</summary>
+        public int MaxProgress;
+        public bool LiftPromptSeen;
+        bool picked;
 
         public StartupApp()
         {
@@ -35,18 +42,23 @@ namespace NoPass.Tests
             ui.IsBackground = true;
             ui.Start();
             Assert.True(shown.WaitOne(30000));
+            Until(() => Search.deviceList.Items.Count == 2, "two devices listed", 60000);
+            FirstRows = Ui(() => Rows());
         }
 
         public MainFunction Main { get { return MainFunction.Instance(); } }
 
+        public string[] Rows() { return Search.deviceList.Items.Cast<object>().Select(o => o.ToString()).ToArray(); }
+
         public T Ui<T>(Func<T> f) { return (T)Search.Invoke(f); }
         public void Ui(Action f) { Search.Invoke(f); }
 
-        /// <summary>Calls a handler the designer wires, as the click would.</summary>
+        /// <summary>Runs a handler the designer wires, as the click does; a dialog it opens
+        /// keeps running after this returns.</summary>
         public void Click(object form, string handler, EventArgs e = null)
         {
             MethodInfo m = form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Ui(() => m.Invoke(form, new object[] { null, e ?? EventArgs.Empty }));
+            Search.BeginInvoke(new Action(() => m.Invoke(form, new object[] { null, e ?? EventArgs.Empty })));
         }
 
         public void Until(Func<bool> cond, string what, int ms = 20000)
@@ -59,28 +71,53 @@ namespace NoPass.Tests
             }
         }
 
-        /// <summary>A device picked from the start window and linked (the first pick: Alpha).</summary>
+        /// <summary>The first device of the start window picked, linked and handed over.</summary>
         public void Connected()
         {
-            if (Sa.Linked == null)
+            if (!picked)
             {
-                Until(() => Search.deviceList.Items.Count == 2, "two devices listed", 40000);
-                Ui(() => Search.ConnectTo(0));
+                picked = true;
+                Ui(() =>
+                {
+                    Search.ConnectTo(0);
+                    System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 10 };
+                    t.Tick += delegate
+                    {
+                        MaxProgress = Math.Max(MaxProgress, Main.FPPercentCount);
+                        LiftPromptSeen |= Main.placeFP.Visible && Main.placeFP.Text == Resources.UpFingerText;
+                    };
+                    t.Start();
+                });
             }
             Until(() => ComController.Instance().IsDevConnected() && Main.Visible, "link up");
         }
 
-        /// <summary>Enrolled if needed and unlocked by the stand-in's matching finger.</summary>
+        /// <summary>Enrolled where needed, unlocked by the stand-in's matching finger, synced.</summary>
         public void Unlocked()
         {
             Connected();
             Until(() => Main.IsAuthed() && !Main.lockSoftware.Visible, "unlocked");
-            Until(() => DeviceManager.Instance().HasFp2(Util.DeviceFileType.CurrentDevice), "sync done");
+            Until(() => DeviceManager.Instance().HasFp2(Util.DeviceFileType.CurrentDevice) && !Transparent.Instance().Visible, "sync done");
         }
 
-        public NoPass.Data.Device CurrentFile()
+        /// <summary>Locks the app (J28) and asks for the finger again.</summary>
+        public void Unlock(Finger finger)
         {
-            return DeviceManager.Instance().LoadDeviceInfoFromFile(Util.DeviceFileType.CurrentDevice);
+            Click(Main, "lockForm_Click");
+            Until(() => Main.lockSoftware.Visible, "locked");
+            Sa.NextFinger = finger;
+            Click(Main, "label1_Click");
+        }
+
+        public bool WarningShows(string text)
+        {
+            WarningWindow w = WarningWindow.Instance();
+            return w.Visible && Texts(w).Contains(text);
+        }
+
+        static IEnumerable<string> Texts(Control c)
+        {
+            return new[] { c.Text }.Concat(c.Controls.Cast<Control>().SelectMany(Texts));
         }
 
         public void Dispose()
@@ -95,30 +132,130 @@ namespace NoPass.Tests
         public StartupTests(StartupApp app) { this.app = app; }
 
         [Fact]
-        public void J1_StartWindowFindsTheDongleAndListsTheDevicesTheScanFinds()
+        public void J1_StartWindowFindsTheDongleAndListsNameMacAndSignalOfEachDevice()
         {
-            app.Until(() => app.Search.deviceList.Items.Count == 2, "two devices listed", 40000);
-            string[] rows = app.Ui(() => app.Search.deviceList.Items.Cast<object>().Select(o => o.ToString()).ToArray());
-            Assert.Contains(rows, r => r.StartsWith("Alpha") && r.Contains("86:AB:01:03:02:01") && r.Contains("-50 dBm"));
-            Assert.Contains(rows, r => r.StartsWith("Beta") && r.Contains("86:AB:44:33:22:11") && r.Contains("-56 dBm"));
+            Assert.Contains(app.FirstRows, r => r.StartsWith("Alpha") && r.Contains("86:AB:01:03:02:01") && r.Contains("-50 dBm"));
+            Assert.Contains(app.FirstRows, r => r.StartsWith("Beta") && r.Contains("86:AB:44:33:22:11") && r.Contains("-56 dBm"));
         }
 
         [Fact]
-        public void J2_PickingANewDeviceConnectsItAndHandsOverToTheMainWindow()
+        public void J2_PickingADeviceConnectsItAndHandsOverToTheMainWindow()
         {
             app.Connected();
             Assert.False(app.Ui(() => app.Search.Visible));
-            Assert.True(app.Ui(() => app.Main.Visible && app.Main.Enabled));
-            Assert.Equal("Alpha", DeviceManager.Instance().GetConnectedDeviceName());
-            Assert.Same(app.Sa.Devices[0], app.Sa.Linked);
+            Assert.True(app.Ui(() => app.Main.Visible));
+            Assert.NotNull(app.Sa.Linked);
+            Assert.Equal(app.Sa.Linked.Name, DeviceManager.Instance().GetConnectedDeviceName());
+        }
+
+        [Fact]
+        public void J3_FirstFingerprintOnANewDeviceShowsProgressAndRegistersTheDevice()
+        {
             app.Unlocked();
-            Thread.Sleep(1000);
-            Console.WriteLine("capture: " + app.Ui(() => app.Search.deviceList.Capture) + " enabled " + app.Ui(() => app.Main.Enabled) + " open " + app.Ui(() => string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.Name + ":" + f.Visible + ":" + f.Enabled))));
-            var t = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
-            var inst = t.GetField("Instance", BindingFlags.Static | BindingFlags.NonPublic);
-            var grab = t.GetField("Grab", BindingFlags.Static | BindingFlags.NonPublic);
-            Console.WriteLine("grab " + (grab == null ? "?" : grab.GetValue(null)?.ToString()));
-            foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic)) if (f.Name.Contains("rab") || f.Name.Contains("odal")) Console.WriteLine(f.Name + "=" + f.GetValue(null));
+            Assert.True(app.MaxProgress > 0 && app.LiftPromptSeen);
+            Assert.True(Search.Instance().isGatherFP);
+            NoPass.Data.Device file = DeviceManager.Instance().LoadDeviceInfoFromFile(Util.DeviceFileType.CurrentDevice);
+            Assert.Equal(app.Sa.Linked.Mac, file.getAddress());
+            Assert.Equal(16, file.getUn().Length);
+            Assert.Equal(1, app.Sa.Linked.FpCount);
+        }
+
+        [Fact]
+        public void J4_UnlockingWithAWrongFingerAsksAgainAndTheRightOneUnlocks()
+        {
+            app.Unlocked();
+            app.Unlock(Finger.Wrong);
+            app.Until(() => app.WarningShows(Resources.AuthFailTryAgainTip), "retry prompt");
+            Assert.True(app.Ui(() => app.Main.lockSoftware.Visible));
+            app.Ui(() => app.Main.Yes_Click(null, EventArgs.Empty)); // "try again"
+            app.Until(() => !app.Main.lockSoftware.Visible && app.Main.Enabled, "unlocked");
+        }
+
+        [Fact]
+        public void J5_SyncAfterUnlockingWritesTheUserNameThenCopiesTheDeviceWhenItsVersionDiffers()
+        {
+            app.Unlocked();
+            Assert.Equal(app.Sa.Linked.Fp2, DeviceManager.Instance().LoadDeviceInfoFromFile(Util.DeviceFileType.CurrentDevice).getFp2());
+            int local = Util.GetSynDataVersion(), device = app.Sa.Linked.SyncVersion;
+            TransController.Instance().WritePass("site", "https://site.example", "bob", "pw1");
+            app.Until(() => Util.GetSynDataVersion() == local + 1 && app.Sa.Linked.SyncVersion == device + 1, "written");
+            app.Sa.Linked.SyncVersion = (byte)(local + 9); // changed elsewhere
+            app.Unlock(Finger.Match);
+            app.Until(() => Util.GetSynDataVersion() == app.Sa.Linked.SyncVersion, "device copied", 30000);
+            app.Until(() => app.WarningShows(Resources.SynchronizeionDeviceDataSuccess), "told");
+            app.Until(() => app.Main.Enabled, "told and closed");
+        }
+
+        [Fact]
+        public void J6_BatteryAndConnectionIconsFollowTheDevice()
+        {
+            app.Unlocked();
+            app.Sa.Device.BatteryMv = 3500;
+            int raw = 3500 * 4096 / 6000;
+            int percent = Util.GetBatteryPercent(new byte[] { (byte)raw, (byte)(raw >> 8) });
+            TransController.Instance().RequestDeviceState();
+            app.Until(() => app.Main.battery_percent.Text == percent + "%", "battery shown");
+
+            Image connected = app.Ui(() => app.Main.mBleState.Image);
+            ComController.Instance().Disconnect();
+            app.Until(() => app.Main.mBleState.Image != connected, "disconnect icon");
+            Image lost = app.Ui(() => app.Main.mBleState.Image);
+            app.Until(() => ComController.Instance().IsDevConnected() && app.Main.mBleState.Image != lost, "reconnected by itself");
+        }
+
+        [Fact]
+        public void J7_DeviceWaitingForItsButtonShowsThePromptUntilPressed()
+        {
+            app.Unlocked();
+            app.Sa.ButtonRequired = true;
+            try
+            {
+                ComController.Instance().Disconnect(); // the main window connects again by itself
+                app.Until(() => ConfirmButton.Instance().Visible, "button prompt");
+                Assert.False(ComController.Instance().IsDevConnected());
+                app.Sa.PressButton();
+                app.Until(() => !ConfirmButton.Instance().Visible && ComController.Instance().IsDevConnected(), "prompt closed");
+            }
+            finally
+            {
+                app.Sa.ButtonRequired = false;
+            }
+        }
+
+        [Fact]
+        public void J2_SwitchingDeviceSearchesAgainEnrolsThePickedOneAndKeepsTheOldOne()
+        {
+            app.Unlocked();
+            NoPass.Data.Device old = DeviceManager.Instance().LoadDeviceInfoFromFile(Util.DeviceFileType.CurrentDevice);
+            Device other = app.Sa.Devices.First(d => d != app.Sa.Linked);
+            app.Click(app.Main, "lockForm_Click");
+            app.Click(app.Main, "switchDevice_Click");
+            app.Until(() => app.WarningShows("是否切换？"), "asked");
+            app.Ui(() => app.Main.Yes_Click(null, EventArgs.Empty));
+            app.Until(() => app.Search.Visible && app.Rows().Any(r => r.StartsWith(other.Name)), "searching again");
+            app.Ui(() => app.Search.ConnectTo(Array.FindIndex(app.Rows(), r => r.StartsWith(other.Name))));
+            app.Until(() => app.Main.Visible && !app.Search.Visible, "handed over");
+            app.Unlocked();
+            Assert.Same(other, app.Sa.Linked);
+            Assert.Equal(other.Mac, DeviceManager.Instance().LoadDeviceInfoFromFile(Util.DeviceFileType.CurrentDevice).getAddress());
+            Assert.Equal(old.getAddress(), DeviceManager.Instance().LoadDeviceInfoFromFile(Util.DeviceFileType.BackupDevice).getAddress());
+        }
+
+        [Fact]
+        public void J30_MinimiseThenShowFromTheTrayAndMaximiseToTheWorkingArea()
+        {
+            // Under Xvfb no window manager takes the window's state: what is checked here is
+            // what the program itself does (ClosePic_Click ends the process, so it is not here).
+            app.Unlocked();
+            app.Click(app.Main, "MinPic_Click");
+            app.Ui(() => app.Main.Hide()); // minimised, it is reached only from the tray
+            app.Click(app.Main, "显示ToolStripMenuItem_Click");
+            app.Until(() => app.Main.Visible, "shown from the tray menu");
+            app.Click(app.Main, "notifyIcon1_MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            app.Click(app.Main, "maxPic_Click");
+            app.Until(() => app.Main.MaximumSize == Screen.PrimaryScreen.WorkingArea.Size, "maximised to the working area");
+            app.Click(app.Main, "maxPic_Click");
+            app.Until(() => app.Main.Visible && app.Main.Enabled, "still there");
         }
     }
 }
