@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using DeviceStandIn;
 using NoPass.Controller;
 using NoPass.Forms;
+using NoPass.Observer;
 using NoPass.Properties;
 using NoPass.Utils;
 using Xunit;
@@ -21,20 +22,27 @@ namespace NoPass.Tests
     /// </summary>
     public class StartupApp : IDisposable
     {
-        public readonly StandIn Sa = new StandIn(null, "Alpha", "Beta=11:22:33:44");
+        public readonly StandIn Sa;
         public Search Search;
         public string[] FirstRows;
         /// <summary>What the first enrolment showed: most arcs marked, and the lift prompt.</summary>
         public int MaxProgress;
         public bool LiftPromptSeen;
-        bool picked;
+        bool picked, addedTrans;
 
         public StartupApp()
         {
             ManualResetEvent shown = new ManualResetEvent(false);
+            Sa = new StandIn(null, "Alpha", "Beta=11:22:33:44");
+            // Other fixtures in this run may have joined TransController to ComController already.
+            List<ComObserver> joined = (List<ComObserver>)typeof(ComController)
+                .GetField("mComObserver", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ComController.Instance());
+            addedTrans = !joined.Contains(TransController.Instance());
+            TransController.Instance().Clear();
             Thread ui = new Thread(() =>
             {
-                ComController.Instance().AddObserver(TransController.Instance());
+                if (addedTrans)
+                    ComController.Instance().AddObserver(TransController.Instance());
                 Search = Search.Instance();
                 Search.Shown += delegate { shown.Set(); };
                 Application.Run(Search);
@@ -120,8 +128,23 @@ namespace NoPass.Tests
             return new[] { c.Text }.Concat(c.Controls.Cast<Control>().SelectMany(Texts));
         }
 
+        /// <summary>Leaves the controllers as it found them, for the fixtures that come after.</summary>
         public void Dispose()
         {
+            Ui(() =>
+            {
+                foreach (ComObserver o in new ComObserver[] { Search, Main })
+                    ComController.Instance().RemoveObserver(o);
+                TransController.Instance().RemoveObserver(Search);
+                TransController.Instance().RemoveObserver(Main);
+                TransController.Instance().Clear();
+                ComController.Instance().Disconnect();
+                if (addedTrans)
+                    ComController.Instance().RemoveObserver(TransController.Instance());
+            });
+            Until(() => !ComController.Instance().IsDevConnected(), "link dropped");
+            Thread.Sleep(200); // the rescan that follows a lost link, then stop it
+            ComController.Instance().StopScan();
             Sa.Dispose();
         }
     }
