@@ -44,6 +44,14 @@ namespace NoPass.Forms
             Controls.Add(cancel);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            // Mono: a dialog disposed inside its own loop never leaves that loop (its owner stays
+            // disabled); it is closed instead, and disposed by the next call.
+            if (disposing && Modal) { Close(); return; }
+            base.Dispose(disposing);
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);

@@ -32,6 +32,9 @@ namespace NoPass.Forms
             {
                 components.Dispose();
             }
+            // Mono: a dialog disposed inside its own loop never leaves that loop (its owner stays
+            // disabled); it is closed instead, and disposed by the next call.
+            if (disposing && Modal) { Close(); return; }
             base.Dispose(disposing);
         }
 
