@@ -31,6 +31,7 @@ namespace NoPass.Tests
         /// <summary>Exceptions that reached the program's message loop.</summary>
         public static string Errors = "";
         private string oldDir;
+        private readonly string home = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "NoPass");
         private static readonly Type[] Windows = { typeof(Search), typeof(MainFunction), typeof(WEB), typeof(APP), typeof(Important),
             typeof(AddFromModule), typeof(WarningWindow), typeof(Transparent), typeof(ConfirmButton) };
 
@@ -41,8 +42,13 @@ namespace NoPass.Tests
             Dev = device.StandIn;
             Fresh();
             foreach (Type t in Windows)
-                t.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+                Static(t, "instance", null);
             TransController.Instance().Clear();
+            // The program's files under the home folder (the bonded device) and its device
+            // manager start fresh too, and are put back as found afterwards.
+            if (Directory.Exists(home))
+                Directory.Move(home, home + ".saved");
+            Static(typeof(DeviceManager), "instance", null);
             oldDir = Environment.CurrentDirectory;
             Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "nopass-lib-" + Guid.NewGuid().ToString("N"))).FullName;
             List<ComObserver> joined = (List<ComObserver>)Get(ComController.Instance(), "mComObserver");
@@ -91,14 +97,23 @@ namespace NoPass.Tests
                 Application.ExitThread();
             });
             foreach (Type t in Windows)
-                t.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+                Static(t, "instance", null);
             Fresh();
             Environment.CurrentDirectory = oldDir;
+            Directory.Delete(home, true);
+            if (Directory.Exists(home + ".saved"))
+                Directory.Move(home + ".saved", home);
+            Static(typeof(DeviceManager), "instance", null);
         }
 
         public static object Static(Type t, string field)
         {
             return t.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        }
+
+        public static void Static(Type t, string field, object value)
+        {
+            t.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
         }
 
         public static object Get(object o, string field)
