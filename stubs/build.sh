@@ -8,6 +8,7 @@ mkdir -p bin
 # --- Windows API stand-in (user32/kernel32/shell32) and IEXPLORE.EXE ---
 gcc -O2 -shared -fPIC -o bin/libwinapi.so winapi/winapi.c -ldl
 gcc -O2 -o bin/IEXPLORE.EXE winapi/iexplore.c
+gcc -O2 -shared -fPIC -o bin/libwinpath.so winpath/winpath.c -ldl
 lib="$PWD/bin/libwinapi.so"
 find .. -path ../stubs -prune -o -name NoPass.exe -path '*/bin/*' -print | while read -r exe; do
   cfg="$exe.config"

@@ -14,6 +14,7 @@ if [ -z "$DISPLAY" ]; then
   sleep 1
 fi
 export MONO_IOMAP=all PATH="$PWD/stubs/bin:$PATH"
+export LD_PRELOAD="$PWD/stubs/bin/libwinpath.so${LD_PRELOAD:+ $LD_PRELOAD}"
 out=$(mktemp)
 set +e
 mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
