@@ -7,7 +7,7 @@ root=$(cd "$(dirname "$0")/.." && pwd)
 cd "$root"
 out=src/bin/Debug/net48
 [ -f $out/NoPass.exe ] || dotnet build -v q --nologo src/NoPass.csproj
-[ -f stubs/bin/ptyshim.so ] && [ -f stubs/bin/DeviceStandIn/DeviceStandIn.exe ] \
+[ -f stubs/bin/ptyshim.so ] && [ -f stubs/bin/libwinpath.so ] && [ -f stubs/bin/DeviceStandIn/DeviceStandIn.exe ] \
   && grep -q libwinapi $out/NoPass.exe.config || bash stubs/build.sh
 pids=()
 trap 'kill "${pids[@]}" 2>/dev/null' EXIT
@@ -22,7 +22,7 @@ log=$(mktemp); fifo=$(mktemp -u); mkfifo "$fifo"; exec 3<>"$fifo"; rm "$fifo"
 mono stubs/bin/DeviceStandIn/DeviceStandIn.exe "$@" <&3 >"$log" 2>&1 & pids+=($!)
 until grep -q ' -> ' "$log"; do kill -0 ${pids[-1]} || { cat "$log"; exit 1; }; sleep 0.2; done
 tail -f "$log" & pids+=($!)
-(cd $out && MONO_IOMAP=all LD_PRELOAD="$root/stubs/bin/ptyshim.so" PATH="$root/stubs/bin:$PATH" \
+(cd $out && MONO_IOMAP=all LD_PRELOAD="$root/stubs/bin/ptyshim.so $root/stubs/bin/libwinpath.so" PATH="$root/stubs/bin:$PATH" \
   exec mono NoPass.exe) & np=$!
 while kill -0 $np 2>/dev/null; do
   rc=0; IFS= read -r -t 1 line || rc=$?
