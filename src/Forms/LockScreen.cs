@@ -108,7 +108,7 @@ namespace NoPass.Forms
             // 
             // prokilltimer
             // 
-            this.prokilltimer.Interval = 1;
+            this.prokilltimer.Interval = 200; // mend: was 1 ms, but one pass over the process list takes ~15 ms on Mono and starved painting (a black lock screen)
             this.prokilltimer.Tick += new System.EventHandler(this.prokilltimer_Tick);
             // 
             // ScreenLockPicture
@@ -248,8 +248,7 @@ namespace NoPass.Forms
             ComController.Instance().AddObserver(this);
             TransController.Instance().AddObserver(this);
             // The designer leaves this timer disabled and Load runs once per instance, so this
-            // toggle turns it on. The 1 ms interval just means "as often as the Forms timer
-            // allows".
+            // toggle turns it on.
             this.prokilltimer.Enabled = !this.prokilltimer.Enabled;
             // Hides the taskbar window. Every path that leaves the lock passes 9 to show it again,
             // so a new exit path has to do the same.
@@ -352,7 +351,9 @@ namespace NoPass.Forms
             for (int i = 0; i < (int)processes.Length; i++)
             {
                 Process process = processes[i];
-                if (process.ProcessName == "taskmgr" || process.ProcessName == "cmd")
+                // Mend: a process that exits after GetProcesses has no name any more (InvalidOperationException every few ticks).
+                string name; try { name = process.ProcessName; } catch (InvalidOperationException) { continue; }
+                if (name == "taskmgr" || name == "cmd")
                 {
                     process.CloseMainWindow();
                     process.Dispose();
