@@ -23,7 +23,7 @@ home=$(mktemp -d)
 set +e
 (cd "$home" && HOME="$home" LD_PRELOAD="$shim" mono "$runner" "$dll" -parallel none 2>&1) | tee "$out"
 set -e
-line=$(grep -E 'Total: [0-9]+' "$out" | tail -1)
+line=$(grep -aE 'Total: [0-9]+' "$out" | tail -1)
 total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/')
 errors=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
 failed=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
