@@ -174,7 +174,6 @@ namespace NoPass.Forms
                 main.lockSoftware.Visible = !isGatherFP;
                 main.ConnectChangeDevice();
             }
-            deviceList.Capture = false; // Mono keeps the click's pointer grab on a list hidden while it holds it
             Hide();
             ComController.Instance().ConnectImp(item.mac);
         }

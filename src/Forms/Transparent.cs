@@ -28,7 +28,6 @@ namespace NoPass.Forms
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && Modal) Close(); // ends ShowDialog the way that re-enables the owner on Mono too
             if (disposing && (components != null))
             {
                 components.Dispose();
