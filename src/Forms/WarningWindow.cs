@@ -152,6 +152,7 @@ namespace NoPass.Forms
             // ShowDialog throws if the form is already visible.
             this.Visible = false;
             ShowDialog(MainFunction.Instance());
+            Dispose();
         }
 
         /// <summary>
@@ -207,6 +208,7 @@ namespace NoPass.Forms
                 this.Visible = false;
                 // Blocks the calling thread until the form is disposed.
                 ShowDialog(parent);
+                Dispose();
             }
         }
 
