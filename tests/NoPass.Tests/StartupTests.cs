@@ -126,7 +126,12 @@ namespace NoPass.Tests
         }
     }
 
-    public class StartupTests : IClassFixture<StartupApp>
+    /// <summary>Test classes that drive the running app share one: [Collection("app")].</summary>
+    [CollectionDefinition("app")]
+    public class AppCollection : ICollectionFixture<StartupApp> { }
+
+    [Collection("app")]
+    public class StartupTests
     {
         readonly StartupApp app;
         public StartupTests(StartupApp app) { this.app = app; }
