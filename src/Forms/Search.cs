@@ -30,11 +30,12 @@ namespace NoPass.Forms
         public Timer timer1;
         /// <summary>Covers the list while the picked device is being connected.</summary>
         public Control glassCover;
-        /// <summary>The picked device already has its fingerprint here (it is the bonded one),
-        /// so MainFunction unlocks with it instead of enrolling a first fingerprint.</summary>
+        /// <summary>The picked device already holds a fingerprint, so MainFunction unlocks with
+        /// it instead of enrolling a first one.</summary>
         public bool isGatherFP;
         private Label tip = new Label();
         private Button retry = new Button();
+        private DeviceItem picked;
 
         /// <summary>One row of deviceList.</summary>
         private class DeviceItem
@@ -145,37 +146,45 @@ namespace NoPass.Forms
         }
 
         /// <summary>
-        /// Stops the scan, connects to the picked device and hands over to MainFunction. The
-        /// main window subscribes before the connect command goes out, so it sees the link come
-        /// up and then asks for the first enrolment (new device) or for the unlocking finger.
+        /// Stops the scan and connects to the picked device; the cover stays up until the link
+        /// is up and the device has said whether it holds fingerprints.
         /// </summary>
         internal void ConnectTo(int row)
         {
-            DeviceItem item = (DeviceItem)deviceList.Items[row];
+            picked = (DeviceItem)deviceList.Items[row];
             timer1.Enabled = false;
             glassCover.Visible = true;
             glassCover.BringToFront();
-            glassCover.Update();
             ComController.Instance().StopScan();
-            ComController.Instance().Connect(item.mac, item.name);
-            isGatherFP = DeviceManager.Instance().IsBondedDevice(item.mac);
+            ComController.Instance().Connect(picked.mac, picked.name);
+            ComController.Instance().ConnectImp(picked.mac);
+        }
 
+        /// <summary>
+        /// Hands over to MainFunction: its lock panel shows the unlock prompt for a device that
+        /// has its fingerprint, else the enrolment figure (MainFunction.3.cs:466 turns them round
+        /// after the first enrolment); then it hears of the link that came up before it listened.
+        /// </summary>
+        private void HandOver(bool hasFingerprint)
+        {
+            if (picked == null)
+                return;
+            isGatherFP = hasFingerprint;
+            picked = null;
             ComController.Instance().RemoveObserver(this);
             TransController.Instance().RemoveObserver(this);
             MainFunction main = MainFunction.Instance();
-            // The lock panel shows the enrolment figure for a new device and the unlock prompt
-            // for the bonded one; the first enrolment turns them round (MainFunction.3.cs:466).
             main.FPPic.Visible = main.FPTips.Visible = main.placeFP.Visible = !isGatherFP;
             main.currentDevice.Visible = main.LOCK.Visible = main.mBleState.Visible = main.ulockTips.Visible = isGatherFP;
+            bool switching = main.isChangeDevice;
+            main.isChangeDevice = false;
             main.Show();
-            if (main.isChangeDevice)
-            {
-                main.isChangeDevice = false;
-                main.lockSoftware.Visible = !isGatherFP;
-                main.ConnectChangeDevice();
-            }
+            Application.DoEvents(); // the main window paints before the enrolment figure is drawn on it
             Hide();
-            ComController.Instance().ConnectImp(item.mac);
+            if (switching)
+                main.ConnectChangeDevice(); // listens again and asks for the finger
+            if (!switching || !isGatherFP)
+                main.onConnectStateChange(0);
         }
 
         private void AddOrUpdate(string name, byte[] mac, byte rssi)
@@ -209,13 +218,35 @@ namespace NoPass.Forms
         {
             BeginInvoke(new Action(delegate { AddOrUpdate(name, mac, rssi); }));
         }
-        public void onConnectStateChange(byte state) { }
+        public void onConnectStateChange(byte state)
+        {
+            if (state == 0 && picked != null)
+            {
+                BeginInvoke(new Action(() => ConfirmButton.Instance().Close()));
+                TransController.Instance().RequestGatherState();
+            }
+        }
         public void onDataRecv(byte[] data) { }
-        public void onNotify(byte code) { }
+        /// <summary>The device waits for its button before it accepts the link.</summary>
+        public void onNotify(byte code)
+        {
+            BeginInvoke(new Action(() =>
+            {
+                ConfirmButton.Instance().Dispose();
+                ConfirmButton.Instance().ShowDialog(this);
+            }));
+        }
         public void onRequestDeviceStateTransSuccess(byte[] val) { }
         public void onRequestDeviceStateTransTimeout() { }
-        public void onRequestGatherStateTransResult(byte code) { }
-        public void onRequestGatherStateTransTimeout() { }
+        /// <summary>Code 0: the device already holds fingerprints.</summary>
+        public void onRequestGatherStateTransResult(byte code)
+        {
+            BeginInvoke(new Action<bool>(HandOver), code == 0);
+        }
+        public void onRequestGatherStateTransTimeout()
+        {
+            BeginInvoke(new Action(() => HandOver(DeviceManager.Instance().IsBondedDevice(DeviceManager.Instance().GetConnectedDeviceMac()))));
+        }
         public void onGatherFpPercent(int percent) { }
         public void onGatherFpTransTimeout() { }
         public void onGatherFpTransResult(int code, int index) { }
