@@ -171,6 +171,7 @@ namespace NoPass.Forms
                 return;
             isGatherFP = hasFingerprint;
             picked = null;
+            DeviceManager.Instance().SetNickName(null); // the last device's name is read again from the new device's file
             ComController.Instance().RemoveObserver(this);
             TransController.Instance().RemoveObserver(this);
             MainFunction main = MainFunction.Instance();

@@ -262,6 +262,7 @@ namespace NoPass.Tests
             Assert.Same(other, app.Sa.Linked);
             Assert.Equal(other.Mac, DeviceManager.Instance().LoadDeviceInfoFromFile(Util.DeviceFileType.CurrentDevice).getAddress());
             Assert.Equal(old.getAddress(), DeviceManager.Instance().LoadDeviceInfoFromFile(Util.DeviceFileType.BackupDevice).getAddress());
+            Assert.StartsWith(other.Name + "\0", System.Text.Encoding.UTF8.GetString(other.NickName)); // its own name, not the last one's
         }
 
         [Fact]
