@@ -18,6 +18,7 @@ namespace NoPass.Forms
             {
                 components.Dispose();
             }
+            if (disposing && Modal) Close(); // Mono re-enables the owner only when a dialog closes
             base.Dispose(disposing);
         }
 
