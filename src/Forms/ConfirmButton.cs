@@ -46,7 +46,7 @@ namespace NoPass.Forms
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && Modal) Close(); // Mono re-enables the owner only when a dialog closes
+            if (disposing && Modal) { Close(); if (instance == this) instance = null; return; } // Mono: losing its handle never ends a dialog's loop
             base.Dispose(disposing);
         }
 

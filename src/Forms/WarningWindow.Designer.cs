@@ -10,7 +10,7 @@ namespace NoPass.Forms
             {
                 components.Dispose();
             }
-            if (disposing && Modal) Close(); // Mono re-enables the owner only when a dialog closes
+            if (disposing && Modal) { Close(); if (instance == this) instance = null; return; } // Mono: losing its handle never ends a dialog's loop
             base.Dispose(disposing);
         }
 
