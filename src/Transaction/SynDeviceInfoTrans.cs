@@ -193,7 +193,7 @@ namespace NoPass.Transaction
                      if(count1 != 1)
                      {
                          Array.ConstrainedCopy(name, 3 + devicenamelen + 2+1, temp, 0, count1 - 1);
-                         modulename.name = Encoding.UTF8.GetString(temp);
+                         modulename.name = Encoding.UTF8.GetString(temp, 0, count1 - 1);
                      }
                      else
                      {
@@ -221,7 +221,7 @@ namespace NoPass.Transaction
                      else
                      {
                          Array.ConstrainedCopy(name, 3 + devicenamelen + 2 + count1 + 2 + 1, temp, 0, count2 - 1);
-                         modulename.name = Encoding.UTF8.GetString(temp);
+                         modulename.name = Encoding.UTF8.GetString(temp, 0, count2 - 1);
                      }
 
                      mFPModuleName.Add(modulename);
@@ -246,7 +246,7 @@ namespace NoPass.Transaction
                        else
                        {
                            Array.ConstrainedCopy(name, 3 + devicenamelen + 2 + count1 + 2 + count2 + 2 + 1, temp, 0, count3 - 1);
-                           modulename.name = Encoding.UTF8.GetString(temp);
+                           modulename.name = Encoding.UTF8.GetString(temp, 0, count3 - 1);
                        }
 
                      mFPModuleName.Add(modulename);
