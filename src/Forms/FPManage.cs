@@ -35,7 +35,7 @@ namespace NoPass.Forms
             Label title = new Label { AutoSize = true, Text = "指纹管理", Location = new Point(30, 30), Font = new Font("微软雅黑", 12F), ForeColor = Color.FromArgb(55, 87, 152) };
             Label label = new Label { AutoSize = true, Text = "指纹名称：", Location = new Point(30, 71), Font = font };
             GroupBox box = new GroupBox { Location = new Point(100, 62), Size = new Size(153, 30) };
-            FPName = new TextBox { BorderStyle = BorderStyle.None, Location = new Point(4, 11), Size = new Size(145, 14) };
+            FPName = new TextBox { BorderStyle = BorderStyle.None, Location = new Point(4, 9), Size = new Size(145, 14) };
             box.Controls.Add(FPName);
             close = new PictureBox { Image = Properties.Resources.close, Location = new Point(270, 11), Size = new Size(19, 19), SizeMode = PictureBoxSizeMode.CenterImage };
             save = MakeButton(Properties.Resources.SaveText, new Point(31, 125), FormConstUtil.inBlue, ButtonEvent.button_save_leave);

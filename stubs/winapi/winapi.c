@@ -192,6 +192,7 @@ int ShowWindow(intptr_t hwnd, int cmd) { LOG("ShowWindow(%p, %d)\n", (void *)hwn
 int LockWorkStation(void) { LOG("LockWorkStation()\n"); return 1; }
 int ReleaseCapture(void) { LOG("ReleaseCapture()\n"); return 1; }
 intptr_t SendMessage(intptr_t hwnd, int msg, intptr_t w, intptr_t l) { LOG("SendMessage(%p, 0x%x, 0x%lx, 0x%lx)\n", (void *)hwnd, msg, (long)w, (long)l); return 0; }
+int PostMessage(intptr_t hwnd, int msg, intptr_t w, intptr_t l) { LOG("PostMessage(%p, 0x%x, 0x%lx, 0x%lx)\n", (void *)hwnd, msg, (long)w, (long)l); return 1; }
 int EnumChildWindows(void *parent, void *proc, void *l) { LOG("EnumChildWindows(%p) -> no children\n", parent); return 0; }
 int GetClassNameA(void *hwnd, char *buf, int n) { if (n > 0) *buf = 0; return 0; }
 int RegisterWindowMessageA(const char *s) { unsigned h = 5381; for (const char *c = S(s); *c; c++) h = h * 33 + (unsigned char)*c; LOG("RegisterWindowMessage(%s)\n", S(s)); return 0xC000 + h % 0x4000; }
