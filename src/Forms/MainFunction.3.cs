@@ -408,6 +408,7 @@ namespace NoPass.Forms
                 lockSoftware.Visible = false;
 
                 // After auth the device info is synced, and a spinner shows until that finishes.
+                this.isAutoSynFP = true;
                 TransController.Instance().SynDeviceInfo();
                 Transparent.Instance().Dispose();
                 Transparent.Instance().ShowRotation(this);
