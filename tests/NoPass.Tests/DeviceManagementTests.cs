@@ -84,20 +84,16 @@ namespace NoPass.Tests
 
         private static int Run(string dir, string name, string args, string outFile)
         {
-            string cwd = Path.Combine(dir, name), home = Path.Combine(cwd, "home");
+            string home = Path.Combine(dir, name);
             Directory.CreateDirectory(home);
-            ProcessStartInfo p = new ProcessStartInfo("mono", "\"" + Environment.GetCommandLineArgs()[0] + "\" \"" + new Uri(typeof(DmApp).Assembly.CodeBase).LocalPath + "\" -parallel none -noshadow " + args)
-            {
-                UseShellExecute = false, WorkingDirectory = cwd, RedirectStandardOutput = true, RedirectStandardError = true
-            };
+            ProcessStartInfo p = new ProcessStartInfo("sh", "-c 'exec mono \"$0\" \"$1\" -parallel none -noshadow " + args + " > " + home + ".log 2>&1' "
+                + Environment.GetCommandLineArgs()[0] + " " + new Uri(typeof(DmApp).Assembly.CodeBase).LocalPath) { UseShellExecute = false };
             p.EnvironmentVariables["DM_CHILD"] = "1";
             p.EnvironmentVariables["HOME"] = home;
             if (outFile != null) p.EnvironmentVariables["DM_OUT"] = outFile;
             using (Process c = Process.Start(p))
             {
-                string log = c.StandardOutput.ReadToEnd() + c.StandardError.ReadToEnd();
                 if (!c.WaitForExit(300000)) c.Kill();
-                File.WriteAllText(Path.Combine(dir, name + ".log"), log);
                 return c.ExitCode;
             }
         }
