@@ -46,7 +46,10 @@ namespace NoPass.Forms
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && Modal) { Close(); if (instance == this) instance = null; return; } // Mono: losing its handle never ends a dialog's loop
+            // Mono: a dialog disposed inside its own loop never leaves that loop (its owner stays
+            // disabled); it is closed instead and disposed once ShowDialog returns, and Instance()
+            // builds a new one meanwhile (the lock screen shows one from the click that closed this).
+            if (disposing && Modal) { Close(); if (instance == this) instance = null; return; }
             base.Dispose(disposing);
         }
 
