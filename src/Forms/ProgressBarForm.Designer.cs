@@ -19,8 +19,7 @@ namespace NoPass.Forms
                 components.Dispose();
             }
             // Mono: a dialog disposed inside its own loop never leaves that loop (its owner stays
-            // disabled); it is closed instead and disposed once ShowDialog returns, and Instance()
-            // builds a new one meanwhile (the lock screen shows one from the click that closed this).
+            // disabled); it is closed instead, and Instance() builds a new one.
             if (disposing && Modal) { Close(); if (instance == this) instance = null; return; }
             base.Dispose(disposing);
         }
