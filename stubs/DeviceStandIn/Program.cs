@@ -1,6 +1,6 @@
 // Stand-in for the dongle and the fingerprint device, run as a process:
 //   mono DeviceStandIn.exe [--link /dev/ttyUSBn] [--button] [name[=AA:BB:CC:DD] ...]
-// then, one per line on stdin: finger match|wrong|none, button, battery <mV>, state, quit.
+// then, one per line on stdin: finger match|wrong|none, button, battery <mV>, firmware <version>, state, quit.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -48,6 +48,10 @@ namespace DeviceStandIn
                         int mv;
                         if (w.Length > 1 && int.TryParse(w[1], out mv)) s.Device.BatteryMv = mv;
                         break;
+                    case "firmware":
+                        byte ver;
+                        if (w.Length > 1 && byte.TryParse(w[1], out ver)) s.Device.Firmware[2] = s.Device.Firmware[3] = ver;
+                        break;
                     case "state":
                         Console.Write(s.Dump());
                         break;
@@ -57,7 +61,7 @@ namespace DeviceStandIn
                     case "":
                         break;
                     default:
-                        Console.WriteLine("commands: finger match|wrong|none, button, battery <mV>, state, quit");
+                        Console.WriteLine("commands: finger match|wrong|none, button, battery <mV>, firmware <version>, state, quit");
                         break;
                 }
             }
