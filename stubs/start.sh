@@ -1,7 +1,7 @@
 #!/bin/bash
 # Start command: builds what is missing, starts the device stand-in, then the program on this
 # display (under Xvfb when there is none). Arguments go to the stand-in (device names, --button).
-# Lines typed here go to the stand-in: finger match|wrong|none, button, battery <mV>, state.
+# Lines typed here go to the stand-in: finger match|wrong|none, button, battery <mV>, firmware <version>, state.
 set -e
 root=$(cd "$(dirname "$0")/.." && pwd)
 cd "$root"
