@@ -18,6 +18,9 @@ namespace NoPass.Forms
             {
                 components.Dispose();
             }
+            // Mono: a dialog disposed inside its own loop never leaves that loop (its owner stays
+            // disabled); it is closed instead, and Instance() builds a new one.
+            if (disposing && Modal) { Close(); if (instance == this) instance = null; return; }
             base.Dispose(disposing);
         }
 
