@@ -158,6 +158,7 @@ namespace NoPass.Forms
             ComController.Instance().StopScan();
             ComController.Instance().Connect(picked.mac, picked.name);
             ComController.Instance().ConnectImp(picked.mac);
+            MainFunction.Instance(); // built while the device connects
         }
 
         /// <summary>
