@@ -7,10 +7,11 @@ dotnet build -v q --nologo src/NoPass.csproj
 dotnet build -v q --nologo tests/NoPass.Tests/NoPass.Tests.csproj
 bash stubs/build.sh
 if [ -z "$DISPLAY" ]; then
-  Xvfb :97 -screen 0 1280x1024x24 >/dev/null 2>&1 &
+  d=97; while [ -e /tmp/.X11-unix/X$d ]; do d=$((d + 1)); done
+  Xvfb :$d -screen 0 1280x1024x24 >/dev/null 2>&1 &
   xvfb=$!
-  trap 'kill $xvfb' EXIT
-  export DISPLAY=:97
+  trap 'kill $xvfb 2>/dev/null' EXIT
+  export DISPLAY=:$d
   sleep 1
 fi
 export MONO_IOMAP=all PATH="$PWD/stubs/bin:$PATH"
