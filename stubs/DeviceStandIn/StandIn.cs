@@ -83,6 +83,7 @@ namespace DeviceStandIn
                 Dispose();
                 throw new IOException("cannot create " + (link ?? "/dev/ttyUSB<n>"));
             }
+            AppDomain.CurrentDomain.ProcessExit += delegate { Dispose(); };
             new Thread(ReadLoop) { IsBackground = true }.Start();
         }
 
