@@ -149,7 +149,12 @@ namespace NoPass.Tests
         }
     }
 
-    public class StartupTests : IClassFixture<StartupApp>
+    /// <summary>Test classes that drive the running app share one: [Collection("app")].</summary>
+    [CollectionDefinition("app")]
+    public class AppCollection : ICollectionFixture<StartupApp> { }
+
+    [Collection("app")]
+    public class StartupTests
     {
         readonly StartupApp app;
         public StartupTests(StartupApp app) { this.app = app; }
@@ -262,6 +267,7 @@ namespace NoPass.Tests
             Assert.Same(other, app.Sa.Linked);
             Assert.Equal(other.Mac, DeviceManager.Instance().LoadDeviceInfoFromFile(Util.DeviceFileType.CurrentDevice).getAddress());
             Assert.Equal(old.getAddress(), DeviceManager.Instance().LoadDeviceInfoFromFile(Util.DeviceFileType.BackupDevice).getAddress());
+            Assert.StartsWith(other.Name + "\0", System.Text.Encoding.UTF8.GetString(other.NickName)); // its own name, not the last one's
         }
 
         [Fact]
