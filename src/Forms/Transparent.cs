@@ -34,7 +34,8 @@ namespace NoPass.Forms
             }
             // Mono: a dialog disposed inside its own loop never leaves that loop (its owner stays
             // disabled); it is closed instead, and Instance() builds a new one.
-            if (disposing && Modal) { Close(); if (instance == this) instance = null; return; }
+            // A dialog under another one is disabled, and Mono ignores Close on a disabled form.
+            if (disposing && Modal) { Enabled = true; Close(); if (instance == this) instance = null; return; }
             base.Dispose(disposing);
         }
 

@@ -4,9 +4,8 @@ using System.Windows.Forms;
 namespace NoPass.Utils
 {
     /// <summary>
-    /// Orders ListView rows by the text of one column. The comparison is the culture string order
-    /// that MainFunction.listSort uses (OrderBy on strings), so the rows and the lists behind them
-    /// end up in the same order. Order None leaves the rows as they are.
+    /// Orders ListView rows by the text of column SortColumn, up or down as Order says (None
+    /// leaves them as they are), with the culture string order that MainFunction.listSort uses.
     /// </summary>
     public class ListViewColumnSorter : IComparer
     {

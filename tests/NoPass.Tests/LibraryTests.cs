@@ -17,104 +17,33 @@ using Record = DeviceStandIn.Record;
 namespace NoPass.Tests
 {
     /// <summary>
-    /// The program on a message loop of its own, as Program.Main starts it (TransController
-    /// joined to ComController once, the start window run), against the device stand-in of the
-    /// "device" collection: the device is picked in the start window, enrols its first finger,
-    /// unlocks and syncs; the tests then drive the main window's own handlers on that thread.
-    /// Fixtures before and after get the program's windows and the stand-in fresh.
+    /// Drives the running, unlocked app of the "app" collection (started from its start window
+    /// against the device stand-in) through the main window's own handlers on its thread.
     /// </summary>
-    public class LibraryApp : IDisposable
+    public class LibraryApp
     {
         public const string Mask = "●●●●●●●●";
-        public StandIn Dev;
-        public MainFunction Mf;
-        /// <summary>Exceptions that reached the program's message loop.</summary>
+        public readonly StartupApp App;
+        public readonly MainFunction Mf;
+        /// <summary>Exceptions from the handlers this class starts.</summary>
         public static string Errors = "";
-        private string oldDir;
-        private readonly string home = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "NoPass");
-        private static readonly Type[] Windows = { typeof(Search), typeof(MainFunction), typeof(WEB), typeof(APP), typeof(Important),
-            typeof(AddFromModule), typeof(WarningWindow), typeof(Transparent), typeof(ConfirmButton) };
+        private static readonly Type[] Windows = { typeof(WEB), typeof(APP), typeof(Important), typeof(AddFromModule), typeof(WarningWindow), typeof(Transparent) };
 
-        public void Start(DeviceFixture device)
+        public LibraryApp(StartupApp app)
         {
-            if (Mf != null)
-                return;
-            Dev = device.StandIn;
-            Fresh();
-            foreach (Type t in Windows)
-                Static(t, "instance", null);
-            TransController.Instance().Clear();
-            // The program's files under the home folder (the bonded device) and its device
-            // manager start fresh too, and are put back as found afterwards.
-            if (Directory.Exists(home))
-                Directory.Move(home, home + ".saved");
-            Static(typeof(DeviceManager), "instance", null);
-            oldDir = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "nopass-lib-" + Guid.NewGuid().ToString("N"))).FullName;
-            List<ComObserver> joined = (List<ComObserver>)Get(ComController.Instance(), "mComObserver");
-            Thread ui = new Thread(() =>
-            {
-                Application.ThreadException += (s, e) => Errors += e.Exception + "\n";
-                if (!joined.Contains(TransController.Instance()))
-                    ComController.Instance().AddObserver(TransController.Instance());
-                Application.Run(Search.Instance());
-            }) { IsBackground = true };
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            Search search = null;
-            Until(() => (search = (Search)Static(typeof(Search), "instance")) != null && search.IsHandleCreated, "the start window");
-            int row = -1;
-            Until(() => (row = (int)search.Invoke((Func<int>)(() => search.deviceList.Items.Cast<object>().ToList()
-                .FindIndex(i => i.ToString().StartsWith(DeviceFixture.Name))))) >= 0, "the device in the list", 60000);
-            search.Invoke((Action)(() => Call(search, "ConnectTo", row)));
-            Until(() => (Mf = (MainFunction)Static(typeof(MainFunction), "instance")) != null, "the main window");
-            Until(() => Ui(() => Mf.IsAuthed() && !Mf.lockSoftware.Visible), "unlocking", 30000);
+            App = app;
+            app.Unlocked();
+            Mf = app.Main;
             Idle();
         }
 
-        /// <summary>A device as it comes: no records, fingerprints or names.</summary>
-        private void Fresh()
-        {
-            Device d = Dev.Device;
-            d.Records.Clear();
-            for (int k = 0; k < 3; k++)
-                d.Fingers[k] = null;
-            d.NickName = d.Fp2 = null;
-            d.Un = null;
-            d.SyncVersion = 0;
-            d.StepMs = 20;
-        }
-
-        public void Dispose()
-        {
-            if (Mf == null)
-                return;
-            Ui(() =>
-            {
-                ComController.Instance().RemoveObserver(Mf);
-                TransController.Instance().RemoveObserver(Mf);
-                TransController.Instance().Clear();
-                Application.ExitThread();
-            });
-            foreach (Type t in Windows)
-                Static(t, "instance", null);
-            Fresh();
-            Environment.CurrentDirectory = oldDir;
-            Directory.Delete(home, true);
-            if (Directory.Exists(home + ".saved"))
-                Directory.Move(home + ".saved", home);
-            Static(typeof(DeviceManager), "instance", null);
-        }
+        public StandIn Dev { get { return App.Sa; } }
 
         public static object Static(Type t, string field)
         {
             return t.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
         }
 
-        public static void Static(Type t, string field, object value)
-        {
-            t.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
-        }
 
         public static object Get(object o, string field)
         {
@@ -161,7 +90,7 @@ namespace NoPass.Tests
             catch (TimeoutException e)
             {
                 throw new TimeoutException(e.Message + ": " + Get(TransController.Instance(), "mCurTrans") + ", "
-                    + string.Join(", ", Ui(() => Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f.GetType().Name + (f.Modal ? " (modal) " : " ") + Message()))) + " web " + Ui(() => Mf.WebInfo.Count) + " dev " + Dev.Device.Records.Count + " dr " + Ui(() => WEB.Instance().DialogResult) + "\n" + Errors);
+                    + string.Join(", ", Ui(() => Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f.GetType().Name + (f.Modal ? " (modal) " : " ") + Message()))) + "\n" + Errors);
             }
         }
 
@@ -227,18 +156,16 @@ namespace NoPass.Tests
         public string Show(string field) { return Ui(() => ((Control)Get(Mf, field)).Text); }
     }
 
-    [Collection("device")]
-    public class LibraryTests : IClassFixture<LibraryApp>
+    [Collection("app")]
+    public class LibraryTests
     {
         private readonly LibraryApp app;
         private readonly MainFunction mf;
 
-        public LibraryTests(DeviceFixture device, LibraryApp app)
+        public LibraryTests(StartupApp startup)
         {
-            this.app = app;
-            app.Start(device);
+            app = new LibraryApp(startup);
             mf = app.Mf;
-            app.Idle();
         }
 
         private static string Name(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
