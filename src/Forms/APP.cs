@@ -69,7 +69,7 @@ namespace NoPass.Forms
             boxes = new PictureBox[8];
             for (int k = 0; k < 8; k++)
             {
-                boxes[k] = new PictureBox { Location = new Point(k * 38 + 3, 3), Size = new Size(34, 34), SizeMode = PictureBoxSizeMode.Zoom, Cursor = Cursors.Hand };
+                boxes[k] = new PictureBox { Location = new Point(k * 38 + 3, 3), Size = new Size(34, 34), SizeMode = PictureBoxSizeMode.Zoom, Cursor = Cursors.Hand, BorderStyle = BorderStyle.FixedSingle };
                 boxes[k].Click += icon_Click;
                 picList.Controls.Add(boxes[k]);
             }

@@ -72,7 +72,9 @@ namespace NoPass.Forms
             PictureBox p = new PictureBox { Image = image, Location = new Point(x, y), SizeMode = PictureBoxSizeMode.AutoSize };
             p.Click += click;
             Controls.Add(p);
-            AddLabel(label, x + 60, y + 4).ForeColor = Color.FromArgb(52, 52, 52);
+            Label l = AddLabel(label, x + 60, y + 4);
+            l.ForeColor = Color.FromArgb(52, 52, 52);
+            l.Click += click;
             return p;
         }
 
