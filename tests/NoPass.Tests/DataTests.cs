@@ -1,3 +1,6 @@
+using System.Globalization;
+using System.IO;
+using System.Threading;
 using NoPass.Com;
 using NoPass.Data;
 using NoPass.Forms;
@@ -34,6 +37,26 @@ namespace NoPass.Tests
             Assert.All(main.emails, item => Assert.True(main.webImg.Images.ContainsKey(item.picname + ".png")));
             Assert.Equal(113, main.webImg.Images.Count);
             Assert.NotNull(Important.Instance());
+        }
+
+        [Fact]
+        public void LanguageIniSetsTheUiCulture()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "Language.ini"), "[Language]\nLanguage=ja\n");
+            CultureInfo before = Thread.CurrentThread.CurrentUICulture;
+            try
+            {
+                Util.IniReadValues("Language", "Language", dir + @"\Language.ini");
+                Assert.StartsWith("ja", Util.Language);
+                Assert.Equal("ja", Thread.CurrentThread.CurrentUICulture.Name);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = before;
+                Directory.Delete(dir, true);
+            }
         }
     }
 }
