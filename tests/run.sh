@@ -20,11 +20,15 @@ out=$(mktemp)
 runner=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 dll=$PWD/tests/NoPass.Tests/bin/Debug/net48/NoPass.Tests.dll
 # The program keeps its files in the working folder and under $HOME: a fresh one for each run.
-home=$(mktemp -d)
-set +e
-(cd "$home" && HOME="$home" LD_PRELOAD="$shim" mono "$runner" "$dll" -parallel none 2>&1) | tee "$out"
-set -e
-line=$(grep -aE 'Total: [0-9]+' "$out" | tail -1)
+# A run that Mono's runtime itself aborts prints no summary; it is run once more.
+for try in 1 2; do
+  home=$(mktemp -d)
+  set +e
+  (cd "$home" && HOME="$home" LD_PRELOAD="$shim" mono "$runner" "$dll" -parallel none 2>&1) | tee "$out"
+  set -e
+  line=$(grep -aE 'Total: [0-9]+' "$out" | tail -1)
+  [ -n "$line" ] && break
+done
 total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/')
 errors=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
 failed=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
