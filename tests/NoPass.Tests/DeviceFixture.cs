@@ -1,5 +1,7 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using DeviceStandIn;
 using NoPass.Controller;
@@ -71,5 +73,35 @@ namespace NoPass.Tests
         void ComObserver.onConnectStateChange(byte state) { if (state == 0) mConnected = true; }
         void ComObserver.onDataRecv(byte[] data) { }
         void ComObserver.onNotify(byte code) { }
+    }
+
+    /// <summary>Reaches the program's own non-public members, as the handlers and fields are.</summary>
+    public static class Reflect
+    {
+        public static object Static(Type t, string field)
+        {
+            return t.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        }
+
+        public static object Get(object o, string field)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f != null) return f.GetValue(o);
+            }
+            throw new MissingFieldException(field);
+        }
+
+        public static object Call(object o, string method, params object[] args)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+                if (m != null) return m.Invoke(o, args);
+            }
+            throw new MissingMethodException(method);
+        }
     }
 }

@@ -15,6 +15,7 @@ using NoPass.Factory;
 using NoPass.Forms;
 using NoPass.Utils;
 using Xunit;
+using static NoPass.Tests.Reflect;
 using Device = DeviceStandIn.Device;
 using Record = DeviceStandIn.Record;
 
@@ -99,28 +100,6 @@ namespace NoPass.Tests
         }
 
         // ---- the twin process: the program and what a user does in it ----
-
-        public static object Static(Type t, string field)
-        {
-            return t.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-        }
-
-        public static object Get(object o, string field)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (f != null) return f.GetValue(o);
-            }
-            throw new MissingFieldException(field);
-        }
-
-        public static object Call(object o, string method, params object[] args)
-        {
-            MethodInfo m = o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .First(x => x.Name == method && x.GetParameters().Length == args.Length);
-            return m.Invoke(o, args);
-        }
 
         public static void Until(Func<bool> done, string what, int ms = 20000)
         {
@@ -257,14 +236,14 @@ namespace NoPass.Tests
             ProgressBarForm bar = null;
             app.Click(mf, "Recovery_Click");
             app.Yes(Properties.Resources.RecoveryDataYesOrNo);
-            DmApp.Until(() => (bar = app.Ui(() => (ProgressBarForm)DmApp.Static(typeof(ProgressBarForm), "instance"))) != null && app.Ui(() => bar.Visible), "the progress bar");
+            DmApp.Until(() => (bar = app.Ui(() => (ProgressBarForm)Reflect.Static(typeof(ProgressBarForm), "instance"))) != null && app.Ui(() => bar.Visible), "the progress bar");
             app.Message(Properties.Resources.RecoverDataSuccess);
             app.Idle();
             Assert.Equal(old.Records.Count, fresh.Records.Count);
             Assert.All(old.Records.Values, r => Assert.Contains(fresh.Records.Values, f => f.Cipher.SequenceEqual(r.Cipher) && f.Url.Skip(2).SequenceEqual(r.Url.Skip(2))));
             Assert.Equal(DeviceManager.Instance().GetUNStrFromNewDev(), fresh.Un);
             Assert.Equal(old.NickName, fresh.NickName);
-            Assert.Equal(app.Ui(() => ((ProgressBar)DmApp.Get(bar, "progressBar1")).Maximum), (int)DmApp.Get(bar, "mIdx"));
+            Assert.Equal(app.Ui(() => ((ProgressBar)Reflect.Get(bar, "progressBar1")).Maximum), (int)Reflect.Get(bar, "mIdx"));
             Assert.False(File.Exists("BackupUserData.dat") || File.Exists("BackupDevice.dat"));
         });
 
@@ -358,18 +337,18 @@ namespace NoPass.Tests
             ProgressBarForm bar = null;
             app.Click(mf, "deviceUpdate_Click");
             app.Yes(Properties.Resources.UpdateYesOrNo);
-            DmApp.Until(() => (bar = app.Ui(() => (ProgressBarForm)DmApp.Static(typeof(ProgressBarForm), "instance"))) != null && app.Ui(() => bar.Visible), "the progress bar");
+            DmApp.Until(() => (bar = app.Ui(() => (ProgressBarForm)Reflect.Static(typeof(ProgressBarForm), "instance"))) != null && app.Ui(() => bar.Visible), "the progress bar");
             app.Message(Properties.Resources.UpgradeSuccess);
             app.Idle();
             Assert.Equal(1, app.Dev.Firmware[3]);
             Assert.Equal(1, app.Dev.Firmware[2]);
             int packets = (Properties.Resources.M0.Length + 13) / 14 + (Properties.Resources.M5.Length + 13) / 14;
-            Assert.Equal(packets, app.Ui(() => ((ProgressBar)DmApp.Get(bar, "progressBar1")).Maximum));
-            Assert.Equal(packets, (int)DmApp.Get(bar, "mIdx"));
+            Assert.Equal(packets, app.Ui(() => ((ProgressBar)Reflect.Get(bar, "progressBar1")).Maximum));
+            Assert.Equal(packets, (int)Reflect.Get(bar, "mIdx"));
             app.Ui(() => TransController.Instance().RequestDeviceState());
             app.Idle();
             Assert.False(DeviceSoftUpdater.Instance().NeedUpdate());
-            Assert.EndsWith("L1.1R1.1", app.Ui(() => ((Label)DmApp.Get(mf, "HardwareVersion")).Text));
+            Assert.EndsWith("L1.1R1.1", app.Ui(() => ((Label)Reflect.Get(mf, "HardwareVersion")).Text));
         });
 
         [Fact]

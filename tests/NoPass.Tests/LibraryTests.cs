@@ -12,6 +12,7 @@ using NoPass.Forms;
 using NoPass.Observer;
 using NoPass.Utils;
 using Xunit;
+using static NoPass.Tests.Reflect;
 using Record = DeviceStandIn.Record;
 
 namespace NoPass.Tests
@@ -38,33 +39,6 @@ namespace NoPass.Tests
         }
 
         public StandIn Dev { get { return App.Sa; } }
-
-        public static object Static(Type t, string field)
-        {
-            return t.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-        }
-
-
-        public static object Get(object o, string field)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (f != null) return f.GetValue(o);
-            }
-            throw new MissingFieldException(field);
-        }
-
-        public static object Call(object o, string method, params object[] args)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
-                if (m != null) return m.Invoke(o, args);
-            }
-            throw new MissingMethodException(method);
-        }
 
         public static void Until(Func<bool> done, string what, int ms = 15000)
         {
@@ -176,10 +150,10 @@ namespace NoPass.Tests
             string tag = Name("b");
             app.AddSite(tag + "Zeta", "https://zeta.example/", "u1", "pw1");
             app.AddSite(tag + "Alpha", "https://alpha.example/", "u2", "pw2");
-            app.Ui(() => LibraryApp.Call(mf, "siteInfo_Click", null, EventArgs.Empty));
+            app.Ui(() => Reflect.Call(mf, "siteInfo_Click", null, EventArgs.Empty));
             Assert.Equal(app.Ui(() => mf.WebInfo.Select(p => p.account).ToArray()), app.Rows());
 
-            app.Ui(() => { mf.searchContent.Text = tag; LibraryApp.Call(mf, "toolStripTextBox1_KeyUp", mf.searchContent, new KeyEventArgs(Keys.A)); });
+            app.Ui(() => { mf.searchContent.Text = tag; Reflect.Call(mf, "toolStripTextBox1_KeyUp", mf.searchContent, new KeyEventArgs(Keys.A)); });
             Assert.Equal(new[] { tag + "Zeta", tag + "Alpha" }, app.Rows());
 
             app.Ui(() => Sort.ListView_ColumnClick(mf.infoList, new ColumnClickEventArgs(0)));
@@ -190,7 +164,7 @@ namespace NoPass.Tests
             Assert.Equal(2, app.Ui(() => (int)mf.sortStyle));
 
             // Without the search, the full list and its rows follow the same column order.
-            app.Ui(() => LibraryApp.Call(mf, "toolStripButton4_Click", null, EventArgs.Empty));
+            app.Ui(() => Reflect.Call(mf, "toolStripButton4_Click", null, EventArgs.Empty));
             app.Ui(() => Sort.ListView_ColumnClick(mf.infoList, new ColumnClickEventArgs(1)));
             string[] urls = app.Ui(() => mf.infoList.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray());
             Assert.Equal(urls.OrderBy(u => u).ToArray(), urls);
@@ -208,7 +182,7 @@ namespace NoPass.Tests
             Assert.Equal("https://view.example/login", app.Show("showUrl"));
             Assert.Equal("viewer", app.Show("showUsername"));
             Assert.Equal(LibraryApp.Mask, app.Show("showPassword"));
-            Assert.Equal(p.index, app.Ui(() => (byte)LibraryApp.Get(mf, "selectItemIndex")));
+            Assert.Equal(p.index, app.Ui(() => (byte)Reflect.Get(mf, "selectItemIndex")));
             Assert.Equal(app.Ui(() => mf.WebInfo.IndexOf(mf.WebInfo.First(x => x.account == name))), app.Ui(() => mf.selectListIndex));
         }
 
@@ -252,11 +226,11 @@ namespace NoPass.Tests
         public void A_website_from_a_template_is_written_with_its_module()
         {
             string user = Name("tpl");
-            app.Post(() => LibraryApp.Call(mf, "addFromModule_Click", null, EventArgs.Empty));
+            app.Post(() => Reflect.Call(mf, "addFromModule_Click", null, EventArgs.Empty));
             LibraryApp.Until(() => app.Ui(() => AddFromModule.Instance().Visible && AddFromModule.Instance().sitebShow.Items.Count > 0), "the template list");
             WebItem t = app.Ui(() => mf.emails[0]);
             app.Ui(() => AddFromModule.Instance().sitebShow.Items[0].Selected = true);
-            app.Post(() => LibraryApp.Call(AddFromModule.Instance(), "listView1_MouseDoubleClick", null, null));
+            app.Post(() => Reflect.Call(AddFromModule.Instance(), "listView1_MouseDoubleClick", null, null));
             LibraryApp.Until(() => app.Ui(() => WEB.Instance().Visible), "the website dialog");
             Assert.Equal(t.name, app.Ui(() => WEB.Instance().appnameText.Text));
             app.Ui(() => { WEB.Instance().appnameText.Text = user; WEB.Instance().usernameText.Text = user; WEB.Instance().passwordText.Text = "tplpw"; });
@@ -299,10 +273,10 @@ namespace NoPass.Tests
         [Fact] // J13
         public void An_app_account_is_written_with_the_icon_picked()
         {
-            app.Post(() => LibraryApp.Call(mf, "addAPP_Click_1", null, EventArgs.Empty));
+            app.Post(() => Reflect.Call(mf, "addAPP_Click_1", null, EventArgs.Empty));
             LibraryApp.Until(() => app.Ui(() => APP.Instance().Visible), "the app dialog");
             Assert.Equal(app.Ui(() => APP.Instance().efficiencyName[0]), app.Ui(() => APP.Instance().appnameText.Text));
-            app.Ui(() => LibraryApp.Call(APP.Instance(), "icon_Click", APP.Instance().pictureBox3, EventArgs.Empty));
+            app.Ui(() => Reflect.Call(APP.Instance(), "icon_Click", APP.Instance().pictureBox3, EventArgs.Empty));
             string picked = app.Ui(() => APP.Instance().appnameText.Text);
             Assert.Equal(app.Ui(() => APP.Instance().efficiencyName[2]), picked);
             Assert.Equal(app.Ui(() => mf.appClassifyImg.Images.Keys[2].Replace(".png", "")), app.Ui(() => APP.Instance().picName));
@@ -321,13 +295,13 @@ namespace NoPass.Tests
         public void A_secure_note_is_written_and_its_text_read_back()
         {
             string name = Name("note");
-            app.Post(() => LibraryApp.Call(mf, "addImportant_Click", null, EventArgs.Empty));
+            app.Post(() => Reflect.Call(mf, "addImportant_Click", null, EventArgs.Empty));
             LibraryApp.Until(() => app.Ui(() => Important.Instance().Visible), "the note dialog");
             app.Ui(() =>
             {
                 Important.Instance().appnameText.Text = name;
                 Important.Instance().infoText.Text = "door code 4711";
-                LibraryApp.Call(Important.Instance(), "picList_Click", Important.Instance().picList.Controls[2], EventArgs.Empty);
+                Reflect.Call(Important.Instance(), "picList_Click", Important.Instance().picList.Controls[2], EventArgs.Empty);
             });
             app.Click(app.Ui(() => Important.Instance()), "save_Click");
             app.Idle();
@@ -376,7 +350,7 @@ namespace NoPass.Tests
             Assert.Equal(2, app.Entry(name).flag & 2);
             Assert.Equal(2, app.OnDevice(p).Url[0] & 2);
             Assert.Contains(app.Ui(() => mf.FavoritesInfo.ToList()), x => x.account == name);
-            app.Ui(() => LibraryApp.Call(mf, "Favorites_Click", null, EventArgs.Empty));
+            app.Ui(() => Reflect.Call(mf, "Favorites_Click", null, EventArgs.Empty));
             Assert.Contains(name, app.Rows());
 
             app.Select(name);
