@@ -49,6 +49,19 @@ namespace NoPass.Tests
             // The runner moved to the test folder; the program runs from a folder of its own, as installed.
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Language.ini"), Path.Combine(Environment.GetEnvironmentVariable("HOME"), "Language.ini"));
             Environment.CurrentDirectory = Environment.GetEnvironmentVariable("HOME");
+            try
+            {
+                Start();
+            }
+            catch
+            {
+                Dispose(); // the stand-in's pty reader would keep the runner from ending
+                throw;
+            }
+        }
+
+        private void Start()
+        {
             Sa = new StandIn(null, "DmOne", "DmTwo") { ScanMs = 600 };
             Sa.Devices.ForEach(d => d.StepMs = 20);
             Thread ui = new Thread(() => typeof(MainFunction).Assembly.GetType("NoPass.Program")
@@ -94,7 +107,7 @@ namespace NoPass.Tests
             if (outFile != null) p.EnvironmentVariables["DM_OUT"] = outFile;
             using (Process c = Process.Start(p))
             {
-                if (!c.WaitForExit(300000)) c.Kill();
+                if (!c.WaitForExit(300000)) { c.Kill(); c.WaitForExit(); }
                 return c.ExitCode;
             }
         }
