@@ -62,13 +62,17 @@ namespace NoPass.Controller
             mAdaptThread.Start();
         }
 
+        // The forms add and remove observers on the UI thread while the serial thread walks the
+        // list, so each change makes a new list and a walk already under way keeps its own.
         public void AddObserver(ComObserver observer)
         {
-            mComObserver.Add(observer);
+            mComObserver = new List<ComObserver>(mComObserver) { observer };
         }
         public void RemoveObserver(ComObserver observer)
         {
-            mComObserver.Remove(observer);
+            List<ComObserver> observers = new List<ComObserver>(mComObserver);
+            observers.Remove(observer);
+            mComObserver = observers;
         }
 
         /// <summary>
@@ -959,27 +963,22 @@ namespace NoPass.Controller
             }
         }
 
-        private Thread mReadThread;
         /// <summary>
-        /// Polls the adapted port on a background thread while it stays open. One loop at a time.
+        /// Polls the adapted port on a background thread until it closes or InitCom replaces it.
         /// </summary>
         private void StartReadLoop()
         {
-            if (mReadThread != null && mReadThread.IsAlive)
+            SerialPort port = mSerialPort;
+            Thread reader = new Thread(() =>
             {
-                return;
-            }
-            mReadThread = new Thread(() =>
-            {
-                SerialPort port;
-                while ((port = mSerialPort) != null && port.IsOpen)
+                while (port == mSerialPort && port.IsOpen)
                 {
                     try { if (port.BytesToRead > 0) OnComDataReceived(port, null); } catch (Exception) { }
                     Thread.Sleep(5);
                 }
             });
-            mReadThread.IsBackground = true;
-            mReadThread.Start();
+            reader.IsBackground = true;
+            reader.Start();
         }
 
         private void OnComAdapt(bool success)

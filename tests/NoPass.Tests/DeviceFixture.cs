@@ -19,10 +19,11 @@ namespace NoPass.Tests
     /// <summary>
     /// Starts the dongle+device stand-in once per test run and connects the program's
     /// ComController to it the way the search window does (TransController registered as in
-    /// Program.Main, AdaptCom, StartScan, Connect + ConnectImp). The stand-in stays up until the
-    /// process exits.
+    /// Program.Main, AdaptCom, StartScan, Connect + ConnectImp). The stand-in goes when the
+    /// collection ends: the program takes the first port that answers, in the order the system
+    /// lists them, so no other collection's stand-in may be linked when it searches.
     /// </summary>
-    public class DeviceFixture : ComObserver
+    public class DeviceFixture : ComObserver, IDisposable
     {
         public const string Name = "FpTest";
         private static StandIn sStandIn;
@@ -39,7 +40,6 @@ namespace NoPass.Tests
                 if (sStandIn != null)
                     return;
                 sStandIn = new StandIn(null, Name);
-                AppDomain.CurrentDomain.ProcessExit += (s, e) => sStandIn.Dispose();
                 ComController com = ComController.Instance();
                 com.AddObserver(TransController.Instance());
                 com.AddObserver(this);
@@ -53,6 +53,16 @@ namespace NoPass.Tests
                 Assert.NotNull(sStandIn.Linked);
                 com.RemoveObserver(this);
             }
+        }
+
+        public void Dispose()
+        {
+            ComController.Instance().Disconnect();
+            WaitFor(() => !ComController.Instance().IsDevConnected(), 10000);
+            Thread.Sleep(200); // the rescan that follows a lost link, then stop it
+            ComController.Instance().StopScan();
+            sStandIn.Dispose();
+            sStandIn = null;
         }
 
         /// <summary>Polls until the condition holds; false when ms pass first.</summary>

@@ -53,13 +53,13 @@ namespace NoPass.Tests
         public void Post(Action a) { Mf.BeginInvoke((Action)(() => { try { a(); } catch (Exception e) { Errors += e + "\n"; } })); }
         public void Click(object o, string handler) { Post(() => Call(o, handler, null, EventArgs.Empty)); }
 
-        /// <summary>No transaction running and no dialog or message up.</summary>
+        /// <summary>No transaction running, no deletion under way and no dialog or message up.</summary>
         public void Idle(int ms = 20000)
         {
             try
             {
                 Until(() => Get(TransController.Instance(), "mCurTrans") == null && Get(TransController.Instance(), "mCacheTrans") == null
-                    && Ui(() => !Application.OpenForms.Cast<Form>().Concat(Windows.Select(t => Static(t, "instance") as Form)).Any(f => f != null && f.Modal)), "the program to be idle", ms);
+                    && !(Get(Mf, "threadDeletePass") is Thread deleting && deleting.IsAlive) && Ui(() => !Application.OpenForms.Cast<Form>().Concat(Windows.Select(t => Static(t, "instance") as Form)).Any(f => f != null && f.Modal)), "the program to be idle", ms);
             }
             catch (TimeoutException e)
             {
