@@ -58,11 +58,18 @@ namespace NoPass.Tests
         public void Dispose()
         {
             ComController.Instance().Disconnect();
-            WaitFor(() => !ComController.Instance().IsDevConnected(), 10000);
-            Thread.Sleep(200); // the rescan that follows a lost link, then stop it
-            ComController.Instance().StopScan();
-            sStandIn.Dispose();
+            Unlink(sStandIn);
             sStandIn = null;
+        }
+
+        /// <summary>After a Disconnect: waits for the link to drop, stops the rescan that follows
+        /// and removes the stand-in.</summary>
+        public static void Unlink(StandIn sa)
+        {
+            Assert.True(WaitFor(() => !ComController.Instance().IsDevConnected(), 20000), "link dropped");
+            Thread.Sleep(200);
+            ComController.Instance().StopScan();
+            sa.Dispose();
         }
 
         /// <summary>Polls until the condition holds; false when ms pass first.</summary>

@@ -142,10 +142,7 @@ namespace NoPass.Tests
                 if (addedTrans)
                     ComController.Instance().RemoveObserver(TransController.Instance());
             });
-            Until(() => !ComController.Instance().IsDevConnected(), "link dropped");
-            Thread.Sleep(200); // the rescan that follows a lost link, then stop it
-            ComController.Instance().StopScan();
-            Sa.Dispose();
+            DeviceFixture.Unlink(Sa);
         }
     }
 
