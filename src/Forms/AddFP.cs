@@ -390,6 +390,10 @@ namespace NoPass.Forms
             {
                 components.Dispose();
             }
+            // Mono: a dialog disposed inside its own loop never leaves that loop (its owner stays
+            // disabled); it is closed instead, and Instance() builds a new one.
+            // A dialog under another one is disabled, and Mono ignores Close on a disabled form.
+            if (disposing && Modal) { Enabled = true; Close(); if (instance == this) instance = null; return; }
             base.Dispose(disposing);
         }
 

@@ -341,6 +341,21 @@ namespace NoPass.Tests
         });
 
         [Fact]
+        public void J24_Cancelling_a_failed_enrolment_ends_its_dialog_and_gives_the_main_window_back() => Job(() =>
+        {
+            app.Dev.Fingers[2] = null;
+            app.Click(mf, "synDnumAndFPInfo_Click");
+            app.Idle();
+            app.Sa.NextFinger = Finger.None;
+            app.Click(mf, "addfp_Click");
+            app.Message("录入指纹失败！");
+            app.Click(mf, "No_Click");
+            app.Idle();
+            Assert.False(app.Ui(() => Application.OpenForms.OfType<AddFP>().Any(f => f.Visible)));
+            Assert.True(app.Ui(() => mf.Enabled));
+        });
+
+        [Fact]
         public void J25_The_firmware_is_upgraded_with_the_progress_bar_and_the_device_reports_it() => Job(() =>
         {
             app.Dev.Firmware[2] = 0;
