@@ -246,10 +246,14 @@ namespace NoPass.Forms
 
             for (int j = 0; j < infoList.SelectedItems.Count; ++j)
             {
-                if (this.infotype == 0)
+                // While a search is shown, a selected row is a position in searchItem; otherwise
+                // in the list of the current category. It is mapped to the device's own item index.
+                if (searchItem.Count != 0)
                 {
-                    // ListView selection indices point into the list of the current category, so
-                    // they are mapped to the device's own item indices.
+                    this.dataItemIndex.Add((int)this.searchItem[infoList.SelectedItems[j].Index].index);
+                }
+                else if (this.infotype == 0)
+                {
                     this.dataItemIndex.Add((int)this.WebInfo[infoList.SelectedItems[j].Index].index);
                 }
                 else if (this.infotype == 1)
