@@ -201,7 +201,9 @@ namespace NoPass.Controller
             lock (mLock)
             {
                 Transaction.Transaction t = mCurTrans;
-                if (t == null)
+                // A prelude is answered only after its whole group is out: what comes while it is
+                // still sending answers the request it replaced, and would end it mid-group.
+                if (t == null || (t is Transaction.DeviceStateTrans && t.GetTransState() == Util.TransState.SendingGroup))
                     return;
                 t.OnComDataRecv(data);
                 if (t.GetTransState() == Util.TransState.Finish && t == mCurTrans)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using DeviceStandIn;
 using NoPass.Controller;
 using NoPass.Data;
@@ -272,6 +273,49 @@ namespace NoPass.Tests
             tc.RequestAuthFp();
             rec.Wait("onAuthFpTransTimeout", 15000);
             Assert.Empty(rec.All("onRequestDeviceStateTransTimeout"));
+        }
+
+        [Fact]
+        public void EnrolRequestedWhileTheDeviceAnswersAnEarlierRequestStillEnrols()
+        {
+            // The device's answer to the first request's device-state prelude is held on the
+            // serial thread until the second request's prelude has sent part of its group.
+            Holder hold = new Holder();
+            ComController com = ComController.Instance();
+            com.RemoveObserver(tc);
+            com.AddObserver(hold);
+            com.AddObserver(tc);
+            try
+            {
+                tc.RequestAuthFp();
+                Assert.True(hold.Caught.WaitOne(5000), "the first answer");
+                tc.RequestGatherFp();
+                Assert.True(DeviceFixture.WaitFor(() => ((NoPass.Transaction.Transaction)Reflect.Get(tc, "mCurTrans")).mTransToSendGroups[0].mTransLastSendPacketIdx > 0, 5000));
+                hold.Release.Set();
+                Assert.Equal(new object[] { 0x20, 2 }, rec.Wait("onGatherFpTransResult", 15000));
+            }
+            finally
+            {
+                hold.Release.Set();
+                com.RemoveObserver(hold);
+            }
+        }
+
+        /// <summary>Holds the device's data on the serial thread until released.</summary>
+        private class Holder : ComObserver
+        {
+            public readonly ManualResetEvent Caught = new ManualResetEvent(false), Release = new ManualResetEvent(false);
+
+            public void onDataRecv(byte[] data)
+            {
+                Caught.Set();
+                Release.WaitOne();
+            }
+
+            public void onComAdapt(bool success) { }
+            public void onLeScan(string name, byte[] mac, byte rssi) { }
+            public void onConnectStateChange(byte state) { }
+            public void onNotify(byte code) { }
         }
 
         /// <summary>Records every observer call as its name and arguments.</summary>
