@@ -19,10 +19,12 @@ shim="$PWD/stubs/bin/ptyshim.so $PWD/stubs/bin/libwinpath.so"
 out=$(mktemp)
 runner=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 dll=$PWD/tests/NoPass.Tests/bin/Debug/net48/NoPass.Tests.dll
-# The program keeps its files in the working folder and under $HOME: a fresh one for each run.
-# A run that Mono's runtime itself aborts prints no summary; it is run once more.
+# The program keeps its files in the working folder (the runner moves it to the test folder) and
+# under $HOME: each run starts with neither. A run that Mono's runtime itself aborts prints no
+# summary; it is run once more.
 for try in 1 2; do
   home=$(mktemp -d)
+  (cd "$(dirname "$dll")" && rm -rf ./*.dat Decrypt bin)
   set +e
   (cd "$home" && HOME="$home" LD_PRELOAD="$shim" mono "$runner" "$dll" -parallel none 2>&1) | tee "$out"
   set -e
