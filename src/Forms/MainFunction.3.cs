@@ -283,6 +283,7 @@ namespace NoPass.Forms
                 this.isDeletePass = true;
                 this.selectItemIndex = (byte)index;
                 this.selectListIndex = (infotype == 0 ? WebInfo : infotype == 1 ? APPInfo : infotype == 2 ? ImportantInfo : FavoritesInfo).FindIndex(p => p.index == index);
+                this.selectSearchIndex = searchItem.FindIndex(p => p.index == index);
                 TransController.Instance().DeletePass((byte)this.selectType, (byte)index);
                 autoEvent.WaitOne();
             }

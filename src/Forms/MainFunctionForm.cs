@@ -379,6 +379,7 @@ namespace NoPass.Forms
                 if (searchItem.Count != 0)
                 {
                     infoList.Items[selectSearchIndex].Remove();
+                    searchItem.RemoveAt(selectSearchIndex);
                 }
                 else
                 {

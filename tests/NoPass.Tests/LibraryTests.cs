@@ -409,22 +409,26 @@ namespace NoPass.Tests
             PassWordLibInfo[] e = new[] { "X", "Y" }.Select(s => app.AddSite(tag + s, "https://" + s + ".example/", s, "pw" + s)).ToArray();
             int records = app.Dev.Device.Records.Count, entries = app.Ui(() => mf.WebInfo.Count), saved = Util.GetUserData("UserData.dat", false).Count;
             app.Ui(() => Reflect.Call(mf, "siteInfo_Click", null, EventArgs.Empty));
-            app.Ui(() => { mf.searchContent.Text = tag + "Y"; Reflect.Call(mf, "toolStripTextBox1_KeyUp", mf.searchContent, new KeyEventArgs(Keys.Y)); });
+            app.Ui(() => { mf.searchContent.Text = tag; Reflect.Call(mf, "toolStripTextBox1_KeyUp", mf.searchContent, new KeyEventArgs(Keys.S)); });
+            Assert.Equal(new[] { tag + "X", tag + "Y" }, app.Rows());
             app.Ui(() => { mf.infoList.Items[0].Selected = true; Reflect.Call(mf, "infoList_Click", mf.infoList, EventArgs.Empty); });
             app.Click(mf, "Delete1_Click");
             LibraryApp.Until(() => app.Message() != null, "the delete question");
             app.Click(mf, "Yes_Click");
             app.Idle();
+            Assert.Equal(new[] { tag + "Y" }, app.Rows());
+            app.Ui(() => { mf.infoList.Items[0].Selected = true; Reflect.Call(mf, "infoList_Click", mf.infoList, EventArgs.Empty); });
+            Assert.Equal(new[] { tag + "Y", "https://Y.example/", "Y" }, app.Ui(() => new[] { mf.showAccount.Text, mf.showUrl.Text, mf.showUsername.Text }));
             app.Ui(() => { mf.searchContent.Text = ""; Reflect.Call(mf, "toolStripTextBox1_KeyUp", mf.searchContent, new KeyEventArgs(Keys.Back)); });
-            Assert.Null(app.OnDevice(e[1]));
-            Assert.Equal("pwX", app.OnDevice(e[0]).Password);
+            Assert.Null(app.OnDevice(e[0]));
+            Assert.Equal("pwY", app.OnDevice(e[1]).Password);
             Assert.Equal(records - 1, app.Dev.Device.Records.Count);
-            Assert.Equal(new[] { tag + "X" }, app.Ui(() => mf.WebInfo.Select(p => p.account).Where(a => a.StartsWith(tag)).ToArray()));
+            Assert.Equal(new[] { tag + "Y" }, app.Ui(() => mf.WebInfo.Select(p => p.account).Where(a => a.StartsWith(tag)).ToArray()));
             Assert.Equal(entries - 1, app.Ui(() => mf.WebInfo.Count));
             Assert.Equal(app.Ui(() => mf.WebInfo.Select(p => p.account).ToArray()), app.Rows());
             List<PassWordLibInfo> file = Util.GetUserData("UserData.dat", false);
             Assert.Equal(saved - 1, file.Count);
-            Assert.Equal(new[] { tag + "X" }, file.Select(p => p.account).Where(a => a.StartsWith(tag)).ToArray());
+            Assert.Equal(new[] { tag + "Y" }, file.Select(p => p.account).Where(a => a.StartsWith(tag)).ToArray());
         }
 
         [Fact] // J18
