@@ -53,12 +53,14 @@ namespace NoPass.Controller
         public void AdaptCom()
         {
             InitCom();
+            mIsAdapting = true;
             mAdaptThread = new Thread(new ThreadStart(AdaptComPro));
             mAdaptThread.Start();
         }
 
         public void ReAdaptCom()
         {
+            mAdaptThread = new Thread(new ThreadStart(AdaptComPro));
             mAdaptThread.Start();
         }
 
@@ -254,7 +256,7 @@ namespace NoPass.Controller
         public void OnDeviceArrive(string port)
         {
             Logger.WriteLine("OnDeviceArrive:{0}", port);
-            if (!mIsAdapted)
+            if (!mIsAdapted && !mIsAdapting)
             {
                 AdaptCom();
             }
@@ -262,8 +264,8 @@ namespace NoPass.Controller
         public void OnDeviceLeave(string port)
         {
             Logger.WriteLine("OnDeviceLeave:{0}", port);
-            // Only the adapted port is torn down. A null port here throws before the check.
-            if (mSerialPort.PortName.Equals(port))
+            // Only the adapted port is torn down. A null port is skipped.
+            if (mSerialPort != null && mSerialPort.PortName.Equals(port))
             {
                 mIsConnected = false;
                 mIsAdapted = false;
@@ -707,6 +709,7 @@ namespace NoPass.Controller
 									// DataReceived, so a read loop of its own feeds the same handler.
 									try { mSerialPort.ReceivedBytesThreshold = 1; }
 									catch (NotImplementedException) { StartReadLoop(); }
+                                    mSerialPort.DataReceived -= new SerialDataReceivedEventHandler(OnComDataReceived);
                                     mSerialPort.DataReceived += new SerialDataReceivedEventHandler(OnComDataReceived);
                                     Logger.WriteLine("Adapt com port success:{0}", mSerialPort.PortName);
                                     return;
@@ -964,14 +967,15 @@ namespace NoPass.Controller
         }
 
         /// <summary>
-        /// Polls the adapted port on a background thread until it closes or InitCom replaces it.
+        /// Polls the adapted port on a background thread until it closes, InitCom replaces it or an
+        /// adapt pass starts (that pass starts a new loop once it succeeds).
         /// </summary>
         private void StartReadLoop()
         {
             SerialPort port = mSerialPort;
             Thread reader = new Thread(() =>
             {
-                while (port == mSerialPort && port.IsOpen)
+                while (port == mSerialPort && port.IsOpen && !mIsAdapting)
                 {
                     try { if (port.BytesToRead > 0) OnComDataReceived(port, null); } catch (Exception) { }
                     Thread.Sleep(5);
@@ -1093,9 +1097,7 @@ namespace NoPass.Controller
 						if (!mIsAdapting)
 						{
 							Logger.WriteLine("reboot...");
-							// Restarts the thread that was already created in AdaptCom. A Thread
-							// cannot be started a second time, so this throws once that thread has
-							// run.
+							// Starts a new adapt thread on the current port.
 							ReAdaptCom();
 						}
 					}
