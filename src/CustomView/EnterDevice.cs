@@ -52,14 +52,20 @@ namespace NoPass.CustomView
         }
 
         /// <summary>
-        /// The picture's region is clipped to the ellipse on every paint. Clicks and drawing
+        /// The picture's region is clipped to the ellipse on the first paint. Clicks and drawing
         /// outside the circle therefore do not reach it.
         /// </summary>
         public void EnterDevice_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
-            System.Drawing.Drawing2D.GraphicsPath graph = new System.Drawing.Drawing2D.GraphicsPath();
-            graph.AddEllipse(0, 0, EnterDevicePicture.Width, EnterDevicePicture.Height);
-            EnterDevicePicture.Region = new System.Drawing.Region(graph);
+            if (EnterDevicePicture.Region != null)
+            {
+                return;
+            }
+            using (System.Drawing.Drawing2D.GraphicsPath graph = new System.Drawing.Drawing2D.GraphicsPath())
+            {
+                graph.AddEllipse(0, 0, EnterDevicePicture.Width, EnterDevicePicture.Height);
+                EnterDevicePicture.Region = new System.Drawing.Region(graph);
+            }
 
         }
         private void EnterDevice_Click(object sender, System.EventArgs e)
