@@ -82,7 +82,7 @@ namespace NoPass.CustomView
         /// </summary>
         private void Func()
         {
-            while (mCount > -1 && !mAbort)
+            while (mCount > -1 && !mAbort && thread == Thread.CurrentThread)
             {
                 if (this.IsHandleCreated)
                 {
@@ -92,6 +92,10 @@ namespace NoPass.CustomView
 
                     });
                     Thread.Sleep(1000);
+                    if (thread != Thread.CurrentThread)
+                    {
+                        break;
+                    }
 
                     // dismiss also sets mAbort, which ends the loop as well.
                     if (mCount == 0)
@@ -136,6 +140,7 @@ namespace NoPass.CustomView
         {
 
             thread = new Thread(new ThreadStart(Func));
+            thread.IsBackground = true;
             thread.Start();
 
             mParent.Controls.Add(this);
@@ -158,6 +163,7 @@ namespace NoPass.CustomView
             }
             
             thread = new Thread(new ThreadStart(Func));
+            thread.IsBackground = true;
             thread.Start();
 
             mParent.Controls.Add(this);
