@@ -163,6 +163,10 @@ namespace NoPass.Forms
 		/// </summary>
 		public void onGatherFpPercent(int percent)
 		{
+			if (onGatherFpPercentDelegate == null)
+			{
+				return;
+			}
 			BeginInvoke(onGatherFpPercentDelegate, new object[]
 			{
 				percent
