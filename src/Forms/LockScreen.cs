@@ -250,6 +250,7 @@ namespace NoPass.Forms
             // The designer leaves this timer disabled and Load runs once per instance, so this
             // toggle turns it on.
             this.prokilltimer.Enabled = !this.prokilltimer.Enabled;
+            this.countdowntimer.Start();
             // Hides the taskbar window. Every path that leaves the lock passes 9 to show it again,
             // so a new exit path has to do the same.
             Util.ShowWindow(Util.FindWindow("Shell_TrayWnd", null), 0);
