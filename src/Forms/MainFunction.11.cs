@@ -487,6 +487,7 @@ namespace NoPass.Forms
                     APP.Instance().comboBox1.Text = "效率";
                     APP.Instance().comboBox1_SelectedIndexChanged(null, null);
                     APP.Instance().picName = FavoritesInfo[selectListIndex].picname;
+                    APP.Instance().showPic.Image = appImg.Images[FavoritesInfo[selectListIndex].picname + ".png"];
                     APP.Instance().appnameText.Text = FavoritesInfo[selectListIndex].account;
                     APP.Instance().usernameText.Text = FavoritesInfo[selectListIndex].username;
                     APP.Instance().infoText.Text = FavoritesInfo[selectListIndex].custominfo1;
@@ -539,8 +540,8 @@ namespace NoPass.Forms
                 }
                 else if (favoritesFlag == 3)     //收藏Important
                 {
-                    // The important favorite path sets no picture highlight, unlike the plain
-                    // important path.
+                    // The important favorite path sets the picture highlight as the plain
+                    // important path does.
                     if (FavoritesInfo.Count == 0)
                         return;
                     if (searchItem.Count != 0)
@@ -573,6 +574,18 @@ namespace NoPass.Forms
                     }
                     Important.Instance().appnameText.Text = FavoritesInfo[selectListIndex].account;
                     Important.Instance().infoText.Text = FavoritesInfo[selectListIndex].custominfo1;
+                    Important.Instance().securityPicName = FavoritesInfo[selectListIndex].picname;
+                    int i = 0;
+                    int index = securityImg.Images.IndexOfKey(FavoritesInfo[selectListIndex].picname + ".png");
+                    Important.Instance().picList.Controls[index].BackColor = FormConstUtil.inBlue;
+                    foreach (Control btem in Important.Instance().picList.Controls)
+                    {
+                        if (index != i)
+                        {
+                            btem.BackColor = Color.White;
+                        }
+                        i++;
+                    }
                     // Favorite important entries use type part 2 in the flag.
                     if (Util.byteToString(FavoritesInfo[selectListIndex].flag) == Util.MakeFlag(2, 0, 1) || Util.byteToString(FavoritesInfo[selectListIndex].flag) == Util.MakeFlag(2, 1, 1))
                     {
