@@ -247,10 +247,12 @@ namespace NoPass.Forms
             // This runs after the infotype block, so when favoritesFlag is set, selectListIndex,
             // item_flag and modifyUrl are recomputed from FavoritesInfo and overwrite the values
             // above. Flag values 1, 2 and 3 use the same first flag values as infotype 0, 1 and 2.
+            wIndex = 0;
+            wIndex_1 = 0;
             if (favoritesFlag == 1)
             {
-                // wIndex and wIndex_1 are not reset after the infotype block. If a search loop
-                // above already advanced them, the position found here is offset by that count.
+                // wIndex and wIndex_1 are reset after the infotype block, so the position found
+                // here counts from the start of FavoritesInfo.
                 if (this.searchItem.Count != 0)  //搜索结果
                 {
                     foreach (NoPass.Utils.PassWordLibInfo info in FavoritesInfo)
