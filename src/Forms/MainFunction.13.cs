@@ -757,7 +757,10 @@ namespace NoPass.Forms
                     }
                     // The label changes only after Directory.Move returns. If the move throws, the
                     // label still shows the old name.
-                    Directory.Move(filepath + folderName, filepath + m_tb.Text);
+                    if (!TryMoveFolder())
+                    {
+                        return;
+                    }
                     (m_tb.Tag as Label).Text = m_tb.Text;
                 }
                 else if (selectFileType == 1)
@@ -773,7 +776,10 @@ namespace NoPass.Forms
                             return;
                         }
                     }
-                    Directory.Move(filepath + folderName, filepath + m_tb.Text);
+                    if (!TryMoveFolder())
+                    {
+                        return;
+                    }
                     (m_tb.Tag as Label).Text = m_tb.Text;
                 }
                 else if (selectFileType == 2)
@@ -789,7 +795,10 @@ namespace NoPass.Forms
                             return;
                         }
                     }
-                    Directory.Move(filepath + folderName, filepath + m_tb.Text);
+                    if (!TryMoveFolder())
+                    {
+                        return;
+                    }
                     (m_tb.Tag as Label).Text = m_tb.Text;
                 }
                 // The tooltips of the panel and of every child are set to the new name so hovering
@@ -821,6 +830,22 @@ namespace NoPass.Forms
         private void m_tb_TextChanged(object sender, EventArgs e)
         {
             isTextChange = true;
+        }
+
+        private bool TryMoveFolder()
+        {
+            try
+            {
+                Directory.Move(filepath + folderName, filepath + m_tb.Text);
+                return true;
+            }
+            catch (Exception)
+            {
+                isTextChange = false;
+                WarningWindow.Instance().Dispose();
+                WarningWindow.Instance().ShowWarning("重命名失败", 0, this, 0x7d0);
+                return false;
+            }
         }
 
         /// <summary>
