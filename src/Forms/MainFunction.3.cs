@@ -358,7 +358,7 @@ namespace NoPass.Forms
             // The native call receives a pointer to this pointer and reads its entries from ptr in
             // a stride of one struct.
             info[0] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Utils.Struct.WebInfo)) * 2);
-            IntPtr ptr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Utils.Struct.WebInfo)));
+            IntPtr ptr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Utils.Struct.WebInfo)) * WebInf.Length);
             Marshal.Copy(info, 0, ptr, 1);
 
             Util.GetStoredWebData(ptr, ref count);
@@ -367,9 +367,8 @@ namespace NoPass.Forms
             {
                 for (int i = 0; i < count; i++)
                 {
-                    // ToInt32 truncates addresses in a 64-bit process, so this only works in
-                    // 32-bit.
-                    WebInf[i] = (Utils.Struct.WebInfo)Marshal.PtrToStructure((IntPtr)(ptr.ToInt32() + i * Marshal.SizeOf(typeof(Utils.Struct.WebInfo))), typeof(Utils.Struct.WebInfo));
+                    // ToInt64 keeps the full address in both 32-bit and 64-bit processes.
+                    WebInf[i] = (Utils.Struct.WebInfo)Marshal.PtrToStructure((IntPtr)(ptr.ToInt64() + (long)i * Marshal.SizeOf(typeof(Utils.Struct.WebInfo))), typeof(Utils.Struct.WebInfo));
                 }
 
                 WebInfoStored.Instance().AddItems(WebInf, count);
