@@ -75,6 +75,8 @@ namespace NoPass.Forms
                 //修改infolist信息
                 if (searchItem.Count != 0)
                 {
+                    searchItem.RemoveAt(selectSearchIndex);
+                    searchItem.Insert(selectSearchIndex, crypto);
                     this.infoList.Items[this.selectSearchIndex].SubItems[0].Text = crypto.account;
                     this.infoList.Items[this.selectSearchIndex].SubItems[1].Text = crypto.url;
                     this.infoList.Items[this.selectSearchIndex].SubItems[2].Text = crypto.filename;
@@ -120,9 +122,10 @@ namespace NoPass.Forms
                     foreach (PassWordLibInfo temp in this.FavoritesInfo)
                     {
                         // Favourites are matched by rebuilding each one's key and comparing it
-                        // with the old key. Here the url is used raw for every T, while the
-                        // removal loop below builds the key the same way as tempUrl was built.
-                        if (tempUrl == TransPacketFactory.Instance().makeUrl(Util.byteToString(temp.flag), temp.index, temp.picname, temp.account, temp.filename, temp.url, temp.username, temp.custominfo1, temp.T))
+                        // with the old key. The url part is built the same way as tempUrl was
+                        // built: raw for T == 3, prefixed with the module indexes otherwise.
+                        String favUrl = temp.T == 3 ? temp.url : Util.byteToString(temp.moduleTypeIndex) + Util.byteToString(temp.moduleIndex) + temp.url;
+                        if (tempUrl == TransPacketFactory.Instance().makeUrl(Util.byteToString(temp.flag), temp.index, temp.picname, temp.account, temp.filename, favUrl, temp.username, temp.custominfo1, temp.T))
                         {
                             isResult = true;
                             this.FavoritesInfo.RemoveAt(i);
