@@ -594,6 +594,11 @@ namespace NoPass.Forms
                         else
                         {
                             Transparent.Instance().CloseWarningWindow(false);
+                            if (stroedcount != 0)
+                            {
+                                this.glassBack.ShowWaitingPanel();
+                                WebInfoStored.Instance().AddItems(infos, stroedcount);
+                            }
                         }                        
                     }
                     else
