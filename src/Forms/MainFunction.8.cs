@@ -234,7 +234,7 @@ namespace NoPass.Forms
         {
             string web = url;
             string pattern = @"(?<=\.)[^.]*\.[^.]*$";
-            string siteName1 = "";
+            string siteName1 = web;
             System.Text.RegularExpressions.MatchCollection mc = System.Text.RegularExpressions.Regex.Matches(web, pattern);
             // With several matches only the last one is kept.
             foreach (System.Text.RegularExpressions.Match m in mc)
@@ -244,8 +244,8 @@ namespace NoPass.Forms
             // Splitting on "/" drops a path that follows the host, e.g. "a.example.com/login"
             // yields "example.com".
             string[] parts = siteName1.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries);
-            // When nothing matches, siteName1 stays empty, Split returns no parts, and this index
-            // throws.
+            // When nothing matches, siteName1 keeps the whole address, and its part before the
+            // first "/" is returned.
             return parts[0];
         }
         /// <summary>
