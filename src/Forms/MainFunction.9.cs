@@ -214,6 +214,7 @@ namespace NoPass.Forms
                         folderPanel.BackColor = Color.White;
                     }
                     folderPanel = (Panel)sender;
+                    fileSelectIndex = 0;
                     foreach (Control cl in folderContainer.Controls)
                     {
                         if (sender.Equals(cl))
@@ -296,12 +297,12 @@ namespace NoPass.Forms
                     }
                     else if (isFolderMove)
                     {
-                        folderContainer.Controls.Remove(folderPanel);
                         if (!Directory.Exists(filepath + ((Panel)sender).Controls[0].Text + "\\"))
                         {
                             Directory.CreateDirectory(filepath + ((Panel)sender).Controls[0].Text + "\\");
-                            Directory.Delete(filepath+folderName,true);
                         }
+                        Directory.Move(filepath + folderName, filepath + ((Panel)sender).Controls[0].Text + "\\" + folderName);
+                        folderContainer.Controls.Remove(folderPanel);
                     }
                     break;
                 }
