@@ -313,10 +313,12 @@ namespace NoPass.Forms
                                         FavoritesInfo[selectListIndex].picname,
                                         FavoritesInfo[selectListIndex].account,
                                         FavoritesInfo[selectListIndex].filename,
-                                        FavoritesInfo[selectListIndex].url,
+                                        FavoritesInfo[selectListIndex].T == 3 ? FavoritesInfo[selectListIndex].url
+                                            : FavoritesInfo[selectListIndex].T == 6 ? Util.byteToString(FavoritesInfo[selectListIndex].moduleTypeIndex) + Util.byteToString(FavoritesInfo[selectListIndex].moduleIndex) + FavoritesInfo[selectListIndex].url
+                                            : "",
                                         FavoritesInfo[selectListIndex].username,
                                         FavoritesInfo[selectListIndex].custominfo1,
-                                        3), "");
+                                        FavoritesInfo[selectListIndex].T), "");
                     // Removed last, since the lookup and the makeUrl call above both index
                     // FavoritesInfo[selectListIndex].
                     FavoritesInfo.RemoveAt(selectListIndex);
