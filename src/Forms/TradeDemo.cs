@@ -393,9 +393,9 @@ namespace NoPass.Forms
         }
 		private unsafe void button1_Click(object sender, EventArgs e)
 		{
-			int num = this.textBox1.TextLength / 2;
-			int recvLength = 0;
 			byte[] bytes = TradeDemo.strToToHexByte(this.textBox1.Text);
+			int num = bytes.Length;
+			int recvLength = 0;
 			// Pins bytes so the raw pointer stays valid while SendData runs.
 			fixed (byte* ptr = bytes)
 			{
