@@ -200,7 +200,18 @@ namespace NoPass.Forms
         public void CloseWaitingWindow()
         {
             NoPass.Utils.Util.SystemParametersInfo(4133, 0, true, 0);
-            this.Dispose(); 
+            if (this.InvokeRequired)
+            {
+                if (this.Disposing || this.IsDisposed)
+                {
+                    return;
+                }
+                this.BeginInvoke(new CloseDelegate(closeDelegateMethod));
+            }
+            else
+            {
+                this.Dispose();
+            }
         }
     }
 }
