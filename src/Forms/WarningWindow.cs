@@ -100,6 +100,7 @@ namespace NoPass.Forms
         private void WaitTime(object time)
         {
             System.Threading.Thread.Sleep(Convert.ToInt32(time));
+            SpinWait.SpinUntil(() => (this.IsHandleCreated && this.closeNoButtonWindowDelegate != null) || this.IsDisposed);
             if (this.IsHandleCreated)
             {
                 if (this.InvokeRequired)
