@@ -92,6 +92,7 @@ namespace NoPass.Forms
             
 
             ListViewItem item;
+            this.WebInfoList.Items.Clear();
             
             bool isHava = false;
             int flag = 0;//用作下面的方式缓存
@@ -143,6 +144,7 @@ namespace NoPass.Forms
         /// </summary>
         public bool isSending = false;//是否写数据
         public AutoResetEvent autoEvent;
+        private volatile bool saveRunning = false;
 
         public void CloseWindowDelegateMethod()
         {
@@ -174,6 +176,7 @@ namespace NoPass.Forms
                 //添加一个阻塞过程,获取一个再进行另一个
                 autoEvent.WaitOne();
             }
+            saveRunning = false;
             // This runs on a worker thread, so closing is marshalled to the UI thread.
             // CloseWindowDelegateMethod also clears the singleton.
             this.BeginInvoke(closeWindowDelegate);
@@ -183,6 +186,11 @@ namespace NoPass.Forms
 
         private void SaveAll_Click(object sender, EventArgs e)
         {
+            if (saveRunning)
+            {
+                return;
+            }
+            saveRunning = true;
 
             Thread a = new Thread(new ThreadStart(WriteData));
             // A background thread keeps the blocking waits off the UI and does not keep the
@@ -211,6 +219,7 @@ namespace NoPass.Forms
                 //添加一个阻塞过程,获取一个再进行另一个
                 autoEvent.WaitOne();
             }
+            saveRunning = false;
             this.BeginInvoke(closeWindowDelegate);
         }
         /// <summary>
@@ -220,6 +229,11 @@ namespace NoPass.Forms
         /// <param name="e"></param>
         private void 保存ToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (saveRunning)
+            {
+                return;
+            }
+            saveRunning = true;
             foreach (ListViewItem item in WebInfoList.Items)
             {
                 if (item.Selected)
