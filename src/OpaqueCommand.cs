@@ -16,8 +16,16 @@ namespace NoPass
         {
             try
             {
-                // Every call creates and adds a new layer, and only the latest one is kept for
-                // HideOpaqueLayer to hide.
+                // Every call creates and adds a new layer; any earlier layer is removed and disposed,
+                // so only the latest one is kept for HideOpaqueLayer to hide.
+                if (this.m_OpaqueLayer != null)
+                {
+                    if (this.m_OpaqueLayer.Parent != null)
+                    {
+                        this.m_OpaqueLayer.Parent.Controls.Remove(this.m_OpaqueLayer);
+                    }
+                    this.m_OpaqueLayer.Dispose();
+                }
                 this.m_OpaqueLayer = new MyOpaqueLayer.MyOpaqueLayer(alpha, isShowLoadingImage);
                 control.Controls.Add(this.m_OpaqueLayer);
                 this.m_OpaqueLayer.Dock = DockStyle.Fill;
