@@ -11,13 +11,13 @@ namespace NoPass.Transaction
 
         private byte mTag = 0;
         //组群向量里最后发送包的index
-        public int mTransLastSendPacketIdx = 0;
+        public int mTransLastSendPacketIdx = -1;
         public TransGroup()
 	    {
 	    }
 	    /// <summary>
 	    /// The index starts at -1, so the first GetToSendPacket returns packet 0. The default and
-	    /// copy constructors leave it at 0.
+	    /// copy constructors also start it at -1.
 	    /// </summary>
 	    public TransGroup(byte tag)
 	    {
