@@ -93,11 +93,11 @@ namespace NoPass.Transaction
             {
                 // The buffer size and packet[1] were already taken from the old mLen, so 15
                 // applies from the next getPack call. With mLen 15 on entry the packet is 17
-                // bytes, with bytes 10 to 16 left zero. Copying 8 bytes needs mLen of at least 6.
+                // bytes, with bytes 10 to 16 left zero. Up to 8 value bytes are copied, as many as the buffer holds.
                 this.mLen = 15;//长度需要等于15
                 if (mVal != null)
                 {
-                    for (int ix = 0; ix < 8; ix++)
+                    for (int ix = 0; ix < 8 && ix + 2 < packet.Length; ix++)
                     {
                         packet[ix + 2] = this.mVal[ix];
                     }
