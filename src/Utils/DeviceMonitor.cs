@@ -136,7 +136,7 @@ namespace NoPass.Utils
                     Match m = Regex.Match(device.Dependent, @"VID_[0-9|A-F]{4}&PID_[0-9|A-F]{4}");
                     if (m.Success && m.ToString().Equals("VID_0451&PID_16AA"))
                     {
-                        MainFunction.Instance().connectState.Image = global::NoPass.Properties.Resources.disconnect;
+                        MainFunction.Instance().BeginInvoke((Action)(() => MainFunction.Instance().connectState.Image = global::NoPass.Properties.Resources.disconnect));
                         // Removal passes the port found at the last arrival, because the device
                         // can no longer be looked up.
                         ComController.Instance().OnDeviceLeave(SerialPortName);
@@ -171,7 +171,7 @@ namespace NoPass.Utils
 
 
                 // -1 is INVALID_HANDLE_VALUE, the failure return of SetupDiGetClassDevs.
-                if (hDevInfo.ToInt32() == -1)
+                if (hDevInfo.ToInt64() == -1)
                 {
                     throw new Exception("没有该类设备");
                 }
