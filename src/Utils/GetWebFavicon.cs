@@ -66,7 +66,8 @@ namespace NoPass.Utils
                 Image img;
                 using (Stream s = resp.GetResponseStream())
                 {
-                    img = Image.FromStream(s);
+                    using (Image tmp = Image.FromStream(s))
+                        img = new Bitmap(tmp);
                 }
 
                 //create WebFavicon Dictionary
@@ -76,8 +77,7 @@ namespace NoPass.Utils
                 saveName = urlSplit[0] + ".png"; //要存檔名稱
 
 
-                // When the file already exists nothing is drawn, and the static webpicture left by
-                // an earlier call, or null, is returned.
+                // When the file already exists nothing is drawn, and the cached file is loaded instead.
                 if (!File.Exists("WebFavicon/" + saveName))
                 {
                     //mix image
@@ -93,6 +93,11 @@ namespace NoPass.Utils
                     // Deletes the original file. 
                     File.Delete(saveName);
 
+                }
+                else
+                {
+                    using (Bitmap cached = new Bitmap("WebFavicon/" + saveName))
+                        webpicture = new Bitmap(cached);
                 }
             }
             catch (WebException)
