@@ -316,7 +316,7 @@ namespace NoPass.Utils
         public static void CloseWebWindow(string accoutname)
         {
             // Closes the first IE window whose title begins with the account name. A title shorter
-            // than the name throws in Substring.
+            // than the name is skipped.
             Process[] processes = Process.GetProcessesByName("iexplore");
             if (processes.Length > 0)
             {
@@ -326,7 +326,7 @@ namespace NoPass.Utils
                     // Background iexplore processes have no title and are skipped.
                     if (processes[i].MainWindowTitle == "")                    
                         continue;
-                    if(0==string.Compare(accoutname, processes[i].MainWindowTitle.Substring(0, accoutname.Length)))
+                    if(processes[i].MainWindowTitle.Length >= accoutname.Length && 0==string.Compare(accoutname, processes[i].MainWindowTitle.Substring(0, accoutname.Length)))
                     {
                         processes[i].CloseMainWindow();
                         break;
@@ -1405,9 +1405,9 @@ namespace NoPass.Utils
                 {
                     URLUserNameInfo info = JsonConvert<URLUserNameInfo>.JsonToObject(readline[i]);
                     // Records whose url begins with "0" are skipped. For the rest, the title is
-                    // matched starting at character 1, and a url shorter than the title throws,
-                    // which ends the whole scan.
-                    if (info.url.Substring(0, 1) != "0")
+                    // matched starting at character 1, and a url too short to hold the title is
+                    // skipped.
+                    if (info.url.Length > webtitle.Length && info.url.Substring(0, 1) != "0")
                     {
                         if (webtitle == info.url.Substring(1, webtitle.Length))
                         {
@@ -1485,11 +1485,13 @@ namespace NoPass.Utils
         {
             int count = 0;
             title = webtitle;
-            // Busy-loops until an IE document is found and fully loaded. If no IE window ever
-            // yields one, this never returns.
+            // Busy-loops until an IE document is found and fully loaded. If no IE process
+            // runs, the loop ends without filling.
             while (Util.document==null || Util.document.readyState != "complete")
             {
                 document = documentFromDOM();
+                if (document == null && Process.GetProcessesByName("iexplore").Length == 0)
+                    break;
             }
             if (document != null)
             {
