@@ -244,6 +244,26 @@ namespace NoPass.Tests
             Assert.Equal("电子邮件", p.filename);
             Assert.Equal("tplpw", app.OnDevice(p).Password);
             Assert.False(app.Ui(() => AddFromModule.Instance().Visible));
+
+            // As a favourite, an edit keeps one favourite copy, and a delete from the favourites
+            // also removes the record on disk (both keyed by the module and the url).
+            app.Select(user);
+            app.Click(mf, "favoritesSwitch_Click");
+            app.Idle();
+            app.Select(user);
+            app.Click(mf, "edit_Click");
+            LibraryApp.Until(() => app.Ui(() => WEB.Instance().Visible), "the edit dialog");
+            app.Ui(() => WEB.Instance().usernameText.Text = "tplnew");
+            app.Click(app.Ui(() => WEB.Instance()), "save_Click");
+            app.Idle();
+            Assert.Equal(new[] { "tplnew" }, app.Ui(() => mf.FavoritesInfo.Where(x => x.account == user).Select(x => x.username).ToArray()));
+            app.Select(user, "Favorites_Click");
+            app.Click(mf, "Delete1_Click");
+            LibraryApp.Until(() => app.Message() != null, "the delete question");
+            app.Click(mf, "Yes_Click");
+            app.Idle();
+            Assert.Null(app.OnDevice(p));
+            Assert.DoesNotContain(Util.GetUserData("UserData.dat", false), x => x.account == user);
         }
 
         [Fact] // J12
@@ -337,6 +357,18 @@ namespace NoPass.Tests
             Assert.Equal("newuser", Util.DataSplit(Encoding.UTF8.GetString(app.OnDevice(q).Url)).username);
             Assert.Equal("newuser", Util.GetUserData("UserData.dat", false).Single(x => x.account == name).username);
             Assert.Equal("newuser", app.Show("showUsername"));
+
+            // While a search shows it, the row keeps the edited entry too.
+            app.Ui(() => { mf.searchContent.Text = name; Reflect.Call(mf, "toolStripTextBox1_KeyUp", mf.searchContent, new KeyEventArgs(Keys.E)); });
+            app.Ui(() => { mf.infoList.Items[0].Selected = true; Reflect.Call(mf, "infoList_Click", mf.infoList, EventArgs.Empty); });
+            app.Click(mf, "edit_Click");
+            LibraryApp.Until(() => app.Ui(() => WEB.Instance().Visible), "the edit dialog");
+            app.Ui(() => WEB.Instance().usernameText.Text = "thirduser");
+            app.Click(app.Ui(() => WEB.Instance()), "save_Click");
+            app.Idle();
+            app.Ui(() => { mf.infoList.Items[0].Selected = true; Reflect.Call(mf, "infoList_Click", mf.infoList, EventArgs.Empty); });
+            Assert.Equal("thirduser", app.Show("showUsername"));
+            app.Ui(() => { mf.searchContent.Text = ""; Reflect.Call(mf, "toolStripTextBox1_KeyUp", mf.searchContent, new KeyEventArgs(Keys.Back)); });
         }
 
         [Fact] // J16
