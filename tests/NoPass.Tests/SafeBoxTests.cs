@@ -194,6 +194,16 @@ namespace NoPass.Tests
             app.Click(Main, "fileDelet_Click");
             ConfirmWarning("是否删除选中项？");
             app.Until(() => !File.Exists(lib + "Trips35\\encscan35.png") && Item("encscan35.png") == null, "file deleted");
+
+            // A name the system refuses (an empty one) is answered with a warning, and the folder
+            // keeps its name.
+            Call("newFolder_Click", null, EventArgs.Empty);
+            made = (string)Get("folderName");
+            app.Ui(() => edit.Text = "");
+            app.Click(Main, "m_tb_LostFocus");
+            app.Until(() => app.WarningShows("重命名失败"), "the refused rename");
+            Assert.True(Directory.Exists(lib + "Trips35\\" + made));
+            app.Until(() => !app.WarningShows("重命名失败"), "the warning to go");
         }
     }
 }
