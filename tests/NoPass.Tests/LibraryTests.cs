@@ -334,6 +334,22 @@ namespace NoPass.Tests
             app.Click(mf, "infoPlain_Click");
             app.Idle();
             Assert.Equal("door code 4711", app.Show("showInfo"));
+
+            // Kept as a favourite and edited there after another note's dialog picked another
+            // picture, it keeps its own picture.
+            app.Click(mf, "favoritesSwitch_Click");
+            app.Idle();
+            app.Post(() => Reflect.Call(mf, "addImportant_Click", null, EventArgs.Empty));
+            LibraryApp.Until(() => app.Ui(() => Important.Instance().Visible), "the note dialog");
+            app.Ui(() => Reflect.Call(Important.Instance(), "picList_Click", Important.Instance().picList.Controls[3], EventArgs.Empty));
+            app.Click(app.Ui(() => Important.Instance()), "cancel_Click");
+            app.Idle();
+            app.Select(name, "Favorites_Click");
+            app.Click(mf, "edit_Click");
+            LibraryApp.Until(() => app.Ui(() => Important.Instance().Visible), "the edit dialog");
+            app.Click(app.Ui(() => Important.Instance()), "save_Click");
+            app.Idle();
+            Assert.Equal("security_info_note", app.Entry(name).picname);
         }
 
         [Fact] // J15
