@@ -13,7 +13,7 @@ namespace NoPass.Forms
     /// <summary>
     /// The start window: finds the dongle, lists the devices the scan finds (name, MAC, signal)
     /// and, once the user picks one, connects to it and hands over to MainFunction. MainFunction
-    /// shows it again to switch devices (MainFunction.2.cs, case 16).
+    /// shows it again to switch devices (MainFunction.LoadAndWarnings.cs, case 16).
     /// </summary>
     public class Search : Form, ComObserver, TransObserver
     {
@@ -163,8 +163,9 @@ namespace NoPass.Forms
 
         /// <summary>
         /// Hands over to MainFunction: its lock panel shows the unlock prompt for a device that
-        /// has its fingerprint, else the enrolment figure (MainFunction.3.cs:466 turns them round
-        /// after the first enrolment); then it hears of the link that came up before it listened.
+        /// has its fingerprint, else the enrolment figure (onGatherFpTransResultmMethod turns them
+        /// round after the first enrolment); then it hears of the link that came up before it
+        /// listened.
         /// </summary>
         private void HandOver(bool hasFingerprint)
         {
