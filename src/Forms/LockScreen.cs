@@ -251,9 +251,9 @@ namespace NoPass.Forms
             // toggle turns it on.
             this.prokilltimer.Enabled = !this.prokilltimer.Enabled;
             this.countdowntimer.Start();
-            // Hides the taskbar window. Every path that leaves the lock passes 9 to show it again,
+            // Hides the taskbar window. Every path that leaves the lock passes SW_RESTORE to show it again,
             // so a new exit path has to do the same.
-            Util.ShowWindow(Util.FindWindow("Shell_TrayWnd", null), 0);
+            Util.ShowWindow(Util.FindWindow("Shell_TrayWnd", null), Util.SW_HIDE);
             WarningWindow.Instance().ShowWarning(Resources.BrushFingerprintToAuth, 1, this,0);
         }
 
@@ -301,7 +301,7 @@ namespace NoPass.Forms
                     Util.LockWorkStation();
                     MainFunction.Instance().Show();
                     MainFunction.Instance().WindowState = System.Windows.Forms.FormWindowState.Normal;
-                    Util.ShowWindow(Util.FindWindow("Shell_TrayWnd", null), 9);
+                    Util.ShowWindow(Util.FindWindow("Shell_TrayWnd", null), Util.SW_RESTORE);
                     ComController.Instance().RemoveObserver(this);
                     TransController.Instance().RemoveObserver(this);
                     TransController.Instance().AddObserver(MainFunction.Instance());
@@ -319,7 +319,7 @@ namespace NoPass.Forms
                     {
                         MainFunction.Instance().mBleState.Image = (Image)Resources.disconnect;
                     }
-                    Util.ShowWindow(Util.FindWindow("Shell_TrayWnd", null), 9);
+                    Util.ShowWindow(Util.FindWindow("Shell_TrayWnd", null), Util.SW_RESTORE);
                 }
             }
         }
@@ -380,7 +380,7 @@ namespace NoPass.Forms
             // MainFunction before Close, the same order as the "N" path.
             if (code == 1)
             {
-                Util.ShowWindow(Util.FindWindow("Shell_TrayWnd", null), 9);
+                Util.ShowWindow(Util.FindWindow("Shell_TrayWnd", null), Util.SW_RESTORE);
                 TransController.Instance().RemoveObserver(this);
                 ComController.Instance().RemoveObserver(this);
                 MainFunction.Instance().Show();
@@ -715,7 +715,7 @@ namespace NoPass.Forms
         private void button1_Click(object sender, EventArgs e)
         {
             this.Close();
-            Util.ShowWindow(Util.FindWindow("Shell_TrayWnd", null), 9);
+            Util.ShowWindow(Util.FindWindow("Shell_TrayWnd", null), Util.SW_RESTORE);
         }
 
         private void ScreenLockPicture_Click(object sender, EventArgs e)

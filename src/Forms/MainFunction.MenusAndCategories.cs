@@ -143,7 +143,7 @@ namespace NoPass.Forms
             // is handled, so they are set before the window is shown.
             if (DeviceSoftUpdater.Instance().NeedUpdate())
             {
-                WarningWindowClickFlag = Guying_HTLEFT;
+                WarningWindowClickFlag = 10;
                 isAutoUpdata = false;
                 mIsUpdate = true;
                 // Any open warning is disposed before a new one is shown.

@@ -202,7 +202,7 @@ namespace NoPass.Forms
         }
         /// <summary>
         /// Reads the desktop wallpaper path into a 300-character buffer and scales it to the
-        /// primary screen for the lock screen background; the height gets an extra Guying_HTLEFT
+        /// primary screen for the lock screen background; the height gets an extra 10
         /// pixels.
         /// </summary>
         public void ScreenLockSet()
@@ -210,7 +210,7 @@ namespace NoPass.Forms
             StringBuilder str = new StringBuilder(300);
             Util.SystemParametersInfo(Util.SPI_GETDESKWALLPAPER, 300, str, 0);
             String wallpaperPath = str.ToString();
-            LockScreen.Instance().ScreenLockPicture.Image = Util.ResizeImage((Bitmap)Bitmap.FromFile(wallpaperPath), Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height + Guying_HTLEFT, 1);
+            LockScreen.Instance().ScreenLockPicture.Image = Util.ResizeImage((Bitmap)Bitmap.FromFile(wallpaperPath), Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height + 10, 1);
         }
         /// <summary>
         /// Observers are removed before the lock screen shows, so device events no longer reach
@@ -375,7 +375,7 @@ namespace NoPass.Forms
         {
             // The flag records which request opened the shared warning window, so its confirm
             // handler can tell a lock-screen request from the idle check, which uses 5.
-            WarningWindowClickFlag = Guying_HTTOPLEFT;
+            WarningWindowClickFlag = 13;
             WarningWindow.Instance().Dispose();
             WarningWindow.Instance().ShowWarning(Resources.isLockScreen, 2, this, 0);
         }

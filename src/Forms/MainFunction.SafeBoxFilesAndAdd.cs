@@ -55,7 +55,7 @@ namespace NoPass.Forms
 
             PictureBox pictureBox1 = new PictureBox();
             pictureBox1.BackColor = Color.Transparent;
-            pictureBox1.Location = new Point(22, Guying_HTTOPLEFT);
+            pictureBox1.Location = new Point(22, 13);
             pictureBox1.Name = "pictureBox1";
             pictureBox1.Size = new Size(40, 38);
             pictureBox1.TabIndex = 0;

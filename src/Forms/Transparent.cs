@@ -137,7 +137,7 @@ namespace NoPass.Forms
 
         public void CloseWarningWindow(bool RotationStop)
         {
-            NoPass.Utils.Util.SystemParametersInfo(4133, 0, true, 0);
+            NoPass.Utils.Util.SystemParametersInfo(NoPass.Utils.Util.SPI_SETDROPSHADOW, 0, true, 0);
             Logger.WriteLine(">>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>rotation out start");
             this.RotationStop = RotationStop;
             if (this.InvokeRequired)
@@ -168,7 +168,7 @@ namespace NoPass.Forms
         {
             // Switches the desktop setting off before the dialog opens; CloseWarningWindow and
             // CloseWaitingWindow switch it back on.
-            NoPass.Utils.Util.SystemParametersInfo(4133, 0, false, 0);
+            NoPass.Utils.Util.SystemParametersInfo(NoPass.Utils.Util.SPI_SETDROPSHADOW, 0, false, 0);
             if (this.InvokeRequired)
             {
                 // showDelegate is assigned only in Transparent_Load, so this path relies on the
@@ -199,7 +199,7 @@ namespace NoPass.Forms
 
         public void CloseWaitingWindow()
         {
-            NoPass.Utils.Util.SystemParametersInfo(4133, 0, true, 0);
+            NoPass.Utils.Util.SystemParametersInfo(NoPass.Utils.Util.SPI_SETDROPSHADOW, 0, true, 0);
             if (this.InvokeRequired)
             {
                 if (this.Disposing || this.IsDisposed)

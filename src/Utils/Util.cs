@@ -1589,9 +1589,9 @@ namespace NoPass.Utils
                     wm_getobj_msg = Util.RegisterWindowMessage ("WM_HTML_GETOBJECT");
                     if (wm_getobj_msg == 0)
                         break;
-                    // The flag value 2 is SMTO_ABORTIFHUNG, with a 10 s timeout. ret carries the
+                    // SMTO_ABORTIFHUNG, with a 10 s timeout. ret carries the
                     // LRESULT that ObjectFromLresult turns into the document.
-                    SendMessageTimeout(hh,wm_getobj_msg, 0, 0, 2, 10000,out ret);
+                    SendMessageTimeout(hh,wm_getobj_msg, 0, 0, SMTO_ABORTIFHUNG, 10000,out ret);
                     if (ret == 0)
                         break;
                     Util.ObjectFromLresult(ret, ref IID_IHTMLDocument, 0, ref document);
