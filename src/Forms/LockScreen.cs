@@ -108,7 +108,7 @@ namespace NoPass.Forms
             // 
             // prokilltimer
             // 
-            this.prokilltimer.Interval = 200; // mend: was 1 ms, but one pass over the process list takes ~15 ms on Mono and starved painting (a black lock screen)
+            this.prokilltimer.Interval = 200; // one pass over the process list takes ~15 ms on Mono; a 1 ms interval starves painting (a black lock screen)
             this.prokilltimer.Tick += new System.EventHandler(this.prokilltimer_Tick);
             // 
             // ScreenLockPicture
@@ -352,7 +352,7 @@ namespace NoPass.Forms
             for (int i = 0; i < (int)processes.Length; i++)
             {
                 Process process = processes[i];
-                // Mend: a process that exits after GetProcesses has no name any more (InvalidOperationException every few ticks).
+                // A process that exits after GetProcesses has no name any more (InvalidOperationException).
                 string name; try { name = process.ProcessName; } catch (InvalidOperationException) { continue; }
                 if (name == "taskmgr" || name == "cmd")
                 {
