@@ -86,13 +86,13 @@ namespace NoPass.Tests
             string dir = Path.Combine(Path.GetTempPath(), "nopass-dm-" + Guid.NewGuid().ToString("N"));
             string xml = Path.Combine(dir, "r.xml"), resetXml = Path.Combine(dir, "reset.xml");
             string cls = typeof(DeviceManagementTests).FullName;
-            Run(dir, "all", "-class " + cls + " -nomethod " + cls + ".J26* -xml " + xml, null);
+            Run(dir, "all", "-class " + cls + " -nomethod " + cls + ".A_reset_* -xml " + xml, null);
             Log = File.ReadAllText(Path.Combine(dir, "all.log"));
             if (File.Exists(xml))
                 foreach (XElement t in XDocument.Load(xml).Descendants("test"))
                     Results[t.Attribute("method").Value] = t.Attribute("result").Value == "Pass" ? "" : (string)t.Element("failure") ?? t.Attribute("result").Value;
             ResetOut = Path.Combine(dir, "reset.out");
-            ResetExit = Run(dir, "reset", "-method " + cls + ".J26* -xml " + resetXml, ResetOut);
+            ResetExit = Run(dir, "reset", "-method " + cls + ".A_reset_* -xml " + resetXml, ResetOut);
             ResetRunnerFinished = File.Exists(resetXml);
         }
 
@@ -215,7 +215,7 @@ namespace NoPass.Tests
         private static string Dat(string file) { return File.Exists(file) ? File.ReadAllText(file) : ""; }
 
         [Fact]
-        public void J19_Copying_the_device_accounts_to_the_PC_rewrites_UserData() => Job(() =>
+        public void Copying_the_device_accounts_to_the_PC_rewrites_UserData() => Job(() =>
         {
             app.Write("Dump1", "https://dump1.example/", "ann", "pw-dump-1");
             app.Write("Dump2", "https://dump2.example/", "ben", "pw-dump-2");
@@ -233,7 +233,7 @@ namespace NoPass.Tests
         });
 
         [Fact]
-        public void J20_Restoring_onto_a_fresh_device_moves_the_accounts_with_the_progress_bar() => Job(() =>
+        public void Restoring_onto_a_fresh_device_moves_the_accounts_with_the_progress_bar() => Job(() =>
         {
             app.Write("Keep1", "https://keep1.example/", "cat", "pw-keep-1");
             Device old = app.Dev, fresh = app.Sa.Devices[1];
@@ -261,7 +261,7 @@ namespace NoPass.Tests
         });
 
         [Fact]
-        public void J21_Renaming_the_device_renames_it_on_the_device_and_in_the_PC_files() => Job(() =>
+        public void Renaming_the_device_renames_it_on_the_device_and_in_the_PC_files() => Job(() =>
         {
             app.Click(mf, "modifyDeviceName_Click");
             DmApp.Until(() => app.Ui(() => ModifyDeviceName.Instance().Visible), "the rename dialog");
@@ -274,7 +274,7 @@ namespace NoPass.Tests
         });
 
         [Fact]
-        public void J22_Reading_the_device_name_and_fingerprint_names_replaces_the_local_ones() => Job(() =>
+        public void Reading_the_device_name_and_fingerprint_names_replaces_the_local_ones() => Job(() =>
         {
             app.Fingers(2);
             app.Dev.Name = "Renamed elsewhere";
@@ -293,7 +293,7 @@ namespace NoPass.Tests
         });
 
         [Fact]
-        public void J23_A_fingerprint_is_renamed_and_deleted_from_its_menu_entry() => Job(() =>
+        public void A_fingerprint_is_renamed_and_deleted_from_its_menu_entry() => Job(() =>
         {
             app.Fingers(2);
             app.Click(mf, "synDnumAndFPInfo_Click");
@@ -323,7 +323,7 @@ namespace NoPass.Tests
         });
 
         [Fact]
-        public void J24_Another_fingerprint_is_enrolled_and_a_fourth_refused() => Job(() =>
+        public void Another_fingerprint_is_enrolled_and_a_fourth_refused() => Job(() =>
         {
             app.Dev.Fingers[2] = null; // deleted on another PC: the sync below catches up
             app.Click(mf, "synDnumAndFPInfo_Click");
@@ -341,7 +341,7 @@ namespace NoPass.Tests
         });
 
         [Fact]
-        public void J24_Cancelling_a_failed_enrolment_ends_its_dialog_and_gives_the_main_window_back() => Job(() =>
+        public void Cancelling_a_failed_enrolment_ends_its_dialog_and_gives_the_main_window_back() => Job(() =>
         {
             app.Dev.Fingers[2] = null;
             app.Click(mf, "synDnumAndFPInfo_Click");
@@ -356,7 +356,7 @@ namespace NoPass.Tests
         });
 
         [Fact]
-        public void J25_The_firmware_is_upgraded_with_the_progress_bar_and_the_device_reports_it() => Job(() =>
+        public void The_firmware_is_upgraded_with_the_progress_bar_and_the_device_reports_it() => Job(() =>
         {
             app.Dev.Firmware[2] = 0;
             app.Dev.Firmware[3] = 0;
@@ -380,7 +380,7 @@ namespace NoPass.Tests
         });
 
         [Fact]
-        public void J26_A_reset_clears_the_device_removes_the_local_files_and_ends_the_program()
+        public void A_reset_clears_the_device_removes_the_local_files_and_ends_the_program()
         {
             if (!DmApp.Child)
             {
@@ -405,7 +405,7 @@ namespace NoPass.Tests
         }
 
         [Fact]
-        public void J27_About_shows_the_local_and_device_firmware_versions() => Job(() =>
+        public void About_shows_the_local_and_device_firmware_versions() => Job(() =>
         {
             app.Click(mf, "about_Click_1");
             DmApp.Until(() => app.Ui(() => About.Instance().Visible), "the about box");

@@ -144,7 +144,7 @@ namespace NoPass.Tests
 
         private static string Name(string s) { return s + Guid.NewGuid().ToString("N").Substring(0, 6); }
 
-        [Fact] // J8
+        [Fact]
         public void Browse_search_and_sort_keep_rows_and_entries_together()
         {
             string tag = Name("b");
@@ -171,7 +171,7 @@ namespace NoPass.Tests
             Assert.Equal(app.Rows(), app.Ui(() => mf.WebInfo.Select(p => p.account).ToArray()));
         }
 
-        [Fact] // J9
+        [Fact]
         public void Clicking_a_row_shows_the_entry_with_its_secrets_masked()
         {
             string name = Name("view");
@@ -186,7 +186,7 @@ namespace NoPass.Tests
             Assert.Equal(app.Ui(() => mf.WebInfo.IndexOf(mf.WebInfo.First(x => x.account == name))), app.Ui(() => mf.selectListIndex));
         }
 
-        [Fact] // J10
+        [Fact]
         public void Password_is_shown_and_copied_and_a_second_verification_entry_needs_the_finger()
         {
             string name = Name("copy");
@@ -222,7 +222,7 @@ namespace NoPass.Tests
             Assert.Equal("Pa55-word", app.Ui(() => Clipboard.GetText()));
         }
 
-        [Fact] // J11
+        [Fact]
         public void A_website_from_a_template_is_written_with_its_module()
         {
             string user = Name("tpl");
@@ -266,7 +266,7 @@ namespace NoPass.Tests
             Assert.DoesNotContain(Util.GetUserData("UserData.dat", false), x => x.account == user);
         }
 
-        [Fact] // J12
+        [Fact]
         public void A_custom_website_is_written_and_a_missing_name_is_refused()
         {
             app.Post(() => mf.addFromCustom_Click(null, EventArgs.Empty));
@@ -290,7 +290,7 @@ namespace NoPass.Tests
             Assert.Contains(Util.GetUserData("UserData.dat", false), x => x.account == name && x.index == p.index);
         }
 
-        [Fact] // J13
+        [Fact]
         public void An_app_account_is_written_with_the_icon_picked()
         {
             app.Post(() => Reflect.Call(mf, "addAPP_Click_1", null, EventArgs.Empty));
@@ -311,7 +311,7 @@ namespace NoPass.Tests
             Assert.Contains(name, app.Rows());
         }
 
-        [Fact] // J14
+        [Fact]
         public void A_secure_note_is_written_and_its_text_read_back()
         {
             string name = Name("note");
@@ -352,7 +352,7 @@ namespace NoPass.Tests
             Assert.Equal("security_info_note", app.Entry(name).picname);
         }
 
-        [Fact] // J15
+        [Fact]
         public void Editing_a_site_changes_it_on_the_device_in_the_list_and_on_disk()
         {
             string name = Name("edit");
@@ -387,7 +387,7 @@ namespace NoPass.Tests
             app.Ui(() => { mf.searchContent.Text = ""; Reflect.Call(mf, "toolStripTextBox1_KeyUp", mf.searchContent, new KeyEventArgs(Keys.Back)); });
         }
 
-        [Fact] // J16
+        [Fact]
         public void Favourite_and_second_verification_switch_on_and_off()
         {
             string name = Name("fav");
@@ -418,7 +418,7 @@ namespace NoPass.Tests
             Assert.DoesNotContain(app.Ui(() => mf.FavoritesInfo.ToList()), x => x.account == name);
         }
 
-        [Fact] // J17
+        [Fact]
         public void Deleting_one_entry_and_then_two_removes_exactly_those()
         {
             string tag = Name("del");
@@ -450,7 +450,7 @@ namespace NoPass.Tests
             Assert.DoesNotContain(Util.GetUserData("UserData.dat", false), x => x.account == tag + "A" || x.account == tag + "D");
         }
 
-        [Fact] // J17 while a search is shown
+        [Fact]
         public void Deleting_an_entry_found_by_a_search_removes_that_entry_alone()
         {
             string tag = Name("sdel");
@@ -479,7 +479,7 @@ namespace NoPass.Tests
             Assert.Equal(new[] { tag + "Y" }, file.Select(p => p.account).Where(a => a.StartsWith(tag)).ToArray());
         }
 
-        [Fact] // J18
+        [Fact]
         public void Opening_a_site_hands_url_and_user_to_the_browser()
         {
             string name = Name("open");

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace NoPass.Tests
 {
-    /// <summary>The lock (J28, J29) and the file safe box (J31-J35) in the running, unlocked app.</summary>
+    /// <summary>The lock and the file safe box in the running, unlocked app.</summary>
     [Collection("app")]
     public class SafeBoxTests
     {
@@ -64,7 +64,7 @@ namespace NoPass.Tests
         void Yes() { app.Search.BeginInvoke(new Action(() => WarningWindow.Instance().Yes.PerformClick())); }
 
         [Fact]
-        public void J28_LockingTheAppRemovesDecryptedCopiesAndAMatchingFingerUnlocks()
+        public void LockingTheAppRemovesDecryptedCopiesAndAMatchingFingerUnlocks()
         {
             Directory.CreateDirectory("Decrypt");
             File.WriteAllText("Decrypt/open.txt", "plain");
@@ -77,7 +77,7 @@ namespace NoPass.Tests
         }
 
         [Fact]
-        public void J29_FullScreenLockShowsTheWallpaperRetriesAfterATimeoutAndOnlyAMatchingFingerLeaves()
+        public void FullScreenLockShowsTheWallpaperRetriesAfterATimeoutAndOnlyAMatchingFingerLeaves()
         {
             app.Click(Main, "LOCK_Click");
             ConfirmWarning(Resources.isLockScreen);
@@ -98,7 +98,7 @@ namespace NoPass.Tests
         }
 
         [Fact]
-        public void J31_OpeningALibraryListsWhatItHolds()
+        public void OpeningALibraryListsWhatItHolds()
         {
             byte[] data;
             string src = UserFile("clip31.mp4", out data);
@@ -112,7 +112,7 @@ namespace NoPass.Tests
         }
 
         [Fact]
-        public void J32_DraggingAFileInEncryptsItRemovesTheOriginalAndRecordsItsFolder()
+        public void DraggingAFileInEncryptsItRemovesTheOriginalAndRecordsItsFolder()
         {
             byte[] data;
             string src = UserFile("report32.txt", out data);
@@ -129,7 +129,7 @@ namespace NoPass.Tests
         }
 
         [Fact]
-        public void J33_OpeningAFileDecryptsItIntoTheDecryptFolder()
+        public void OpeningAFileDecryptsItIntoTheDecryptFolder()
         {
             byte[] data;
             string src = UserFile("photo33.png", out data);
@@ -141,7 +141,7 @@ namespace NoPass.Tests
         }
 
         [Fact]
-        public void J34_RestoringADraggedInFileWritesTheSameBytesBackToItsFolder()
+        public void RestoringADraggedInFileWritesTheSameBytesBackToItsFolder()
         {
             byte[] data;
             string src = UserFile("movie34.avi", out data);
@@ -158,7 +158,7 @@ namespace NoPass.Tests
         }
 
         [Fact]
-        public void J35_NewFolderRenameCutPasteDeleteAndBothViews()
+        public void NewFolderRenameCutPasteDeleteAndBothViews()
         {
             byte[] data;
             string src = UserFile("scan35.png", out data);

@@ -108,7 +108,7 @@ namespace NoPass.Tests
             Until(() => DeviceManager.Instance().HasFp2(Util.DeviceFileType.CurrentDevice) && !Transparent.Instance().Visible, "sync done");
         }
 
-        /// <summary>Locks the app (J28) and asks for the finger again.</summary>
+        /// <summary>Locks the app and asks for the finger again.</summary>
         public void Unlock(Finger finger)
         {
             Click(Main, "lockForm_Click");
@@ -157,14 +157,14 @@ namespace NoPass.Tests
         public StartupTests(StartupApp app) { this.app = app; }
 
         [Fact]
-        public void J1_StartWindowFindsTheDongleAndListsNameMacAndSignalOfEachDevice()
+        public void StartWindowFindsTheDongleAndListsNameMacAndSignalOfEachDevice()
         {
             Assert.Contains(app.FirstRows, r => r.StartsWith("Alpha") && r.Contains("86:AB:01:03:02:01") && r.Contains("-50 dBm"));
             Assert.Contains(app.FirstRows, r => r.StartsWith("Beta") && r.Contains("86:AB:44:33:22:11") && r.Contains("-56 dBm"));
         }
 
         [Fact]
-        public void J2_PickingADeviceConnectsItAndHandsOverToTheMainWindow()
+        public void PickingADeviceConnectsItAndHandsOverToTheMainWindow()
         {
             app.Connected();
             Assert.False(app.Ui(() => app.Search.Visible));
@@ -174,7 +174,7 @@ namespace NoPass.Tests
         }
 
         [Fact]
-        public void J3_FirstFingerprintOnANewDeviceShowsProgressAndRegistersTheDevice()
+        public void FirstFingerprintOnANewDeviceShowsProgressAndRegistersTheDevice()
         {
             app.Unlocked();
             Assert.True(app.MaxProgress > 0 && app.LiftPromptSeen);
@@ -186,7 +186,7 @@ namespace NoPass.Tests
         }
 
         [Fact]
-        public void J4_UnlockingWithAWrongFingerAsksAgainAndTheRightOneUnlocks()
+        public void UnlockingWithAWrongFingerAsksAgainAndTheRightOneUnlocks()
         {
             app.Unlocked();
             app.Unlock(Finger.Wrong);
@@ -197,7 +197,7 @@ namespace NoPass.Tests
         }
 
         [Fact]
-        public void J5_SyncAfterUnlockingWritesTheUserNameThenCopiesTheDeviceWhenItsVersionDiffers()
+        public void SyncAfterUnlockingWritesTheUserNameThenCopiesTheDeviceWhenItsVersionDiffers()
         {
             app.Unlocked();
             Assert.Equal(app.Sa.Linked.Fp2, DeviceManager.Instance().LoadDeviceInfoFromFile(Util.DeviceFileType.CurrentDevice).getFp2());
@@ -212,7 +212,7 @@ namespace NoPass.Tests
         }
 
         [Fact]
-        public void J6_BatteryAndConnectionIconsFollowTheDevice()
+        public void BatteryAndConnectionIconsFollowTheDevice()
         {
             app.Unlocked();
             app.Sa.Device.BatteryMv = 3500;
@@ -229,7 +229,7 @@ namespace NoPass.Tests
         }
 
         [Fact]
-        public void J7_DeviceWaitingForItsButtonShowsThePromptUntilPressed()
+        public void DeviceWaitingForItsButtonShowsThePromptUntilPressed()
         {
             app.Unlocked();
             app.Sa.ButtonRequired = true;
@@ -248,7 +248,7 @@ namespace NoPass.Tests
         }
 
         [Fact]
-        public void J2_SwitchingDeviceSearchesAgainEnrolsThePickedOneAndKeepsTheOldOne()
+        public void SwitchingDeviceSearchesAgainEnrolsThePickedOneAndKeepsTheOldOne()
         {
             app.Unlocked();
             NoPass.Data.Device old = DeviceManager.Instance().LoadDeviceInfoFromFile(Util.DeviceFileType.CurrentDevice);
@@ -268,7 +268,7 @@ namespace NoPass.Tests
         }
 
         [Fact]
-        public void J30_MinimiseThenShowFromTheTrayAndMaximiseToTheWorkingArea()
+        public void MinimiseThenShowFromTheTrayAndMaximiseToTheWorkingArea()
         {
             // Under Xvfb no window manager takes the window's state: what is checked here is
             // what the program itself does (ClosePic_Click ends the process, so it is not here).
