@@ -229,7 +229,7 @@ namespace NoPass.Forms
             WarningWindow.Instance().ShowWarning(NoPass.Properties.Resources.CopyUsernameToClipboard + "\n" + this.selectItemUrl, 0, this, 2000);
         }
 
-        public void mm()
+        public void ShowRotation()
         {
             Transparent.Instance().ShowRotation(this);
         }

@@ -44,7 +44,7 @@ namespace NoPass.Forms
 
             string item_flag = "";
 
-            string _3_url = "";
+            string moduleUrl = "";
 
             int wIndex = 0;//在web列表中的index/
             int wIndex_1 = 0;//在web列表中选中项的index/
@@ -116,9 +116,9 @@ namespace NoPass.Forms
                 }
                 else if (WebInfo[selectListIndex].T == 6)
                 {
-                    _3_url = Util.byteToString(WebInfo[selectListIndex].moduleTypeIndex) + Util.byteToString(WebInfo[selectListIndex].moduleIndex) + WebInfo[selectListIndex].url;
+                    moduleUrl = Util.byteToString(WebInfo[selectListIndex].moduleTypeIndex) + Util.byteToString(WebInfo[selectListIndex].moduleIndex) + WebInfo[selectListIndex].url;
                     modifyUrl = TransPacketFactory.Instance().makeUrl(item_flag, WebInfo[selectListIndex].index, WebInfo[selectListIndex].picname,
-                    WebInfo[selectListIndex].account, WebInfo[selectListIndex].filename, _3_url, WebInfo[selectListIndex].username, WebInfo[selectListIndex].custominfo1, 6);
+                    WebInfo[selectListIndex].account, WebInfo[selectListIndex].filename, moduleUrl, WebInfo[selectListIndex].username, WebInfo[selectListIndex].custominfo1, 6);
                 }
                 #endregion 
                 // The masked text means the password has not been read from the device yet.
