@@ -104,7 +104,7 @@ namespace NoPass.Forms
 
 		public void onGatherFpTransTimeoutMethod()
 		{
-			Logger.WriteLine("onGatherFpTransTimeoutMethod>>>>>>>>>>>>>>>>>>>>>>>>>>", new object[0]);
+			Logger.WriteLine("onGatherFpTransTimeoutMethod>>>>>>>>>>>>>>>>>>>>>>>>>>");
 			// Group 0 of the finger drawing is greyed out before the connection check, so it is
 			// reset even when no warning follows.
 			FPLineData.Instance().drawGroup0(FingerPic.CreateGraphics(), Color.LightGray);

@@ -240,7 +240,7 @@ namespace NoPass.Forms
             }
             else
             {
-                this.mBleState.Image = (Image)Resources.disconnect;
+                this.mBleState.Image = Resources.disconnect;
             }
             // Starts unauthenticated, so a connect event arriving right after registration
             // triggers an authentication request.
@@ -317,7 +317,7 @@ namespace NoPass.Forms
                     }
                     else
                     {
-                        MainFunction.Instance().mBleState.Image = (Image)Resources.disconnect;
+                        MainFunction.Instance().mBleState.Image = Resources.disconnect;
                     }
                     Util.ShowWindow(Util.FindWindow("Shell_TrayWnd", null), Util.SW_RESTORE);
                 }
@@ -349,7 +349,7 @@ namespace NoPass.Forms
         private void prokilltimer_Tick(object sender, EventArgs e)
         {
             Process[] processes = Process.GetProcesses();
-            for (int i = 0; i < (int)processes.Length; i++)
+            for (int i = 0; i < processes.Length; i++)
             {
                 Process process = processes[i];
                 // A process that exits after GetProcesses has no name any more (InvalidOperationException).
@@ -375,7 +375,7 @@ namespace NoPass.Forms
 
         public void onAuthFpTransResultDelegateMethod(int code)
         {
-            Logger.WriteLine("MainFunction onAuthFpTransResult:{0}", new object[] { code });
+            Logger.WriteLine("MainFunction onAuthFpTransResult:{0}", code);
             // Code 1 is a match. The taskbar is restored and the observers are handed to
             // MainFunction before Close, the same order as the "N" path.
             if (code == 1)
@@ -397,7 +397,7 @@ namespace NoPass.Forms
                 }
                 else
                 {
-                    MainFunction.Instance().mBleState.Image = (Image)Resources.disconnect;
+                    MainFunction.Instance().mBleState.Image = Resources.disconnect;
                 }
                 this.SetIsAuthed(true);
                 this.Close();
@@ -443,7 +443,7 @@ namespace NoPass.Forms
         /// </summary>
         public void onConnectStateChangeDelegateMethod(byte state)
         {
-            Logger.WriteLine("onConnectStateChangeDelegateMethod>>>>>>>>>>>>>>>>>>>>>>>>{0}", new object[] { state });
+            Logger.WriteLine("onConnectStateChangeDelegateMethod>>>>>>>>>>>>>>>>>>>>>>>>{0}", state);
             if (state == 1)
             {
                 this.mBleState.Image = Resources.disconnect;
@@ -480,12 +480,12 @@ namespace NoPass.Forms
         /// </summary>
         public void onLeScan(string name, byte[] mac, byte rssi)
         {
-            Logger.WriteLine("LockScreen onLeScan", new object[0]);
-            Logger.WriteLine("on scan mac:{0}", new object[] { BitConverter.ToString(mac) });
-            Logger.WriteLine("saved mac:{0}", new object[] { BitConverter.ToString(DeviceManager.Instance().GetConnectedDeviceMac()) });
+            Logger.WriteLine("LockScreen onLeScan");
+            Logger.WriteLine("on scan mac:{0}", BitConverter.ToString(mac));
+            Logger.WriteLine("saved mac:{0}", BitConverter.ToString(DeviceManager.Instance().GetConnectedDeviceMac()));
             if (Util.IsSameArray(mac, DeviceManager.Instance().GetConnectedDeviceMac()))
             {
-                Logger.WriteLine("GetConnectedDeviceMac>>>>>>>>>>>>>>>>>>>>>>>>>>>>>success", new object[0]);
+                Logger.WriteLine("GetConnectedDeviceMac>>>>>>>>>>>>>>>>>>>>>>>>>>>>>success");
                 ComController.Instance().StopScan();
                 ComController.Instance().Connect(mac, DeviceManager.Instance().GetConnectedDeviceName());
                 ComController.Instance().ConnectImp(mac);
@@ -676,9 +676,8 @@ namespace NoPass.Forms
         /// </summary>
         private void countdowntimer_Tick(object sender, EventArgs e)
         {
-            byte num = (byte)(this.time - 1);
-            this.time = num;
-            if (num == 0)
+            this.time--;
+            if (this.time == 0)
             {
                 this.seconds.Text = this.time.ToString();
                 this.seconds.Visible = false;

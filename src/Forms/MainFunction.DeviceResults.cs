@@ -27,7 +27,7 @@ namespace NoPass.Forms
         /// </summary>
         public void onConnectStateChangeDelegateMethod(byte state) 
         {    
-            Logger.WriteLine("设备状态onConnectStateChangeDelegateMethod>>>>>>>>>>>>>>>>>>>>>>>>{0}", new object[]{state});
+            Logger.WriteLine("设备状态onConnectStateChangeDelegateMethod>>>>>>>>>>>>>>>>>>>>>>>>{0}", state);
             if (state == 1)//断开
             {
                 // While isBledisable is set, a disconnect leaves the status icons alone; the
@@ -104,7 +104,7 @@ namespace NoPass.Forms
 
         public void onDumpTriadTransResultDelegateMethod(int code)
         {
-            Logger.WriteLine("onDumpTriadTransResultDelegateMethod>>>>>>>>>>>>>>>>>>>>>>>>>{0}", new object[]{code});
+            Logger.WriteLine("onDumpTriadTransResultDelegateMethod>>>>>>>>>>>>>>>>>>>>>>>>>{0}", code);
             // 32 is the success code in every result handler of this class. Only on success is the
             // device's sync version saved, so a failed dump is retried on the next sync.
             if (code == 32) 
@@ -148,7 +148,7 @@ namespace NoPass.Forms
         public void onDumpTriadFinishDelegateMethod(List<Account> accounts)
         {
             Transparent.Instance().CloseWaitingWindow();
-            Logger.WriteLine("onDumpTriadFinish>>>>>>>>>>>>>>>>>>>>>>>>>>>>", new object[0]);
+            Logger.WriteLine("onDumpTriadFinish>>>>>>>>>>>>>>>>>>>>>>>>>>>>");
             string str = "UserData.dat";
             if (File.Exists(str))
             {
@@ -364,8 +364,8 @@ namespace NoPass.Forms
         public void onUpgradeDevSoftTransResultDelegateMethod(byte fileId, int code)
         {
             WarningWindow.Instance().CloseWarningWindow();
-            Logger.WriteLine("onUpgradeDevSoftTransResultDelegateMethod --------------------------------------------------------------" + fileId.ToString(), new object[0]);
-            Logger.WriteLine("onUpgradeDevSoftTransResultDelegateMethod --------------------------------------------------------------" + code.ToString(), new object[0]);
+            Logger.WriteLine("onUpgradeDevSoftTransResultDelegateMethod --------------------------------------------------------------" + fileId.ToString());
+            Logger.WriteLine("onUpgradeDevSoftTransResultDelegateMethod --------------------------------------------------------------" + code.ToString());
             if (code == 32)
             {
                 // Once file 145 is in place, the recovery of file 144 starts with the progress
@@ -803,12 +803,12 @@ namespace NoPass.Forms
         /// </summary>
         public void onLeScan(string name, byte[] mac, byte rssi)
         {
-            Logger.WriteLine("MainFuction onLeScan",new object[0]);
-            Logger.WriteLine("on scan mac:{0}",new object[]{BitConverter.ToString(mac)});
-            Logger.WriteLine("saved mac:{0}", new object[]{BitConverter.ToString(DeviceManager.Instance().GetConnectedDeviceMac())});
+            Logger.WriteLine("MainFuction onLeScan");
+            Logger.WriteLine("on scan mac:{0}", BitConverter.ToString(mac));
+            Logger.WriteLine("saved mac:{0}", BitConverter.ToString(DeviceManager.Instance().GetConnectedDeviceMac()));
             if (Util.IsSameArray(mac,DeviceManager.Instance().GetConnectedDeviceMac()))
             {
-                Logger.WriteLine("GetConnectedDeviceMac>>>>>>>>>>>>>>>>>>>>>>>>>>>>>success",new object[0]);
+                Logger.WriteLine("GetConnectedDeviceMac>>>>>>>>>>>>>>>>>>>>>>>>>>>>>success");
                 ComController.Instance().StopScan();
                 ComController.Instance().Connect(mac,DeviceManager.Instance().GetConnectedDeviceName());
                 ComController.Instance().ConnectImp(mac);
@@ -824,7 +824,7 @@ namespace NoPass.Forms
         /// </summary>
         public void onConnectStateChange(byte state)
         {
-            Logger.WriteLine("MainFunction onConnectStateChange:" + state, new object[0]);
+            Logger.WriteLine("MainFunction onConnectStateChange:" + state);
             BeginInvoke(onConnectStateChangeDelegate, new object[] { state });
         }
 
@@ -857,7 +857,7 @@ namespace NoPass.Forms
 
         public void onGatherFpTransTimeout()
         {
-            Logger.WriteLine("onGatherFpTransTimeout >>>>>>>>>>>>>>>>>>>>>>>>>>>>>>" ,new object[0]);
+            Logger.WriteLine("onGatherFpTransTimeout >>>>>>>>>>>>>>>>>>>>>>>>>>>>>>" );
             BeginInvoke(this.onGatherFpTransTimeoutDelegate);
         }
 
@@ -866,7 +866,7 @@ namespace NoPass.Forms
 
         public void onGatherFpTransResult(int code, int index)
         {
-            Logger.WriteLine("onGatherFpTransResult code:>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>{0}", new object[]{code});
+            Logger.WriteLine("onGatherFpTransResult code:>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>{0}", code);
             BeginInvoke(this.onGatherFpTransResultDelegate, new object[] { code, index });
         }
 

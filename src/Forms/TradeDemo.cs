@@ -291,7 +291,7 @@ namespace NoPass.Forms
 		private void Sign_Click(object sender, EventArgs e)
 		{
 
-            Logger.WriteLine("Sign------------------------------------------------------------", new object[0]);
+            Logger.WriteLine("Sign------------------------------------------------------------");
             int num = 0;
             // Layout built below is 0, payer, 1, payee, 2, amount, 3, order number. num2 counts
             // field bytes only, and the array adds the four marker bytes. Names count two bytes
@@ -309,8 +309,8 @@ namespace NoPass.Forms
             Array.Copy(Util.strToHexByte(this.NumAmount.Text), 0, array, 3 + this.PayerName.TextLength * 2 + this.PayeeName.TextLength * 2, this.NumAmount.TextLength);
             array[3 + this.PayerName.TextLength * 2 + this.PayeeName.TextLength * 2 + this.NumAmount.TextLength] = 3;
             Array.Copy(Util.strToHexByte(this.orderName.Text), 0, array, 4 + this.PayerName.TextLength * 2 + this.PayeeName.TextLength * 2 + this.NumAmount.TextLength, this.orderName.Text.Length);
-            Logger.WriteLine("Sign_click inputdata>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>" + BitConverter.ToString(array), new object[0]);
-            Logger.WriteLine("Sign_click  len>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>" + num2.ToString(), new object[0]);
+            Logger.WriteLine("Sign_click inputdata>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>" + BitConverter.ToString(array));
+            Logger.WriteLine("Sign_click  len>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>" + num2.ToString());
             // Clears the first 256 of the 500 buffer bytes before signing. Bytes past 256 are left
             // as they were.
             for (int i = 0; i < 256; i++)
@@ -333,7 +333,7 @@ namespace NoPass.Forms
 		private void Verify_Click(object sender, EventArgs e)
 		{
 
-            Logger.WriteLine("Verify------------------------------------------------------------", new object[0]);
+            Logger.WriteLine("Verify------------------------------------------------------------");
             int num = 0;
             byte[] array = new byte[256];
             int lpdwOutDataLen = 256;
@@ -349,19 +349,19 @@ namespace NoPass.Forms
             Array.Copy(Util.strToHexByte(this.NumAmount.Text), 0, array2, 3 + this.PayerName.TextLength * 2 + this.PayeeName.TextLength * 2, this.NumAmount.TextLength);
             array2[3 + this.PayerName.TextLength * 2 + this.PayeeName.TextLength * 2 + this.NumAmount.TextLength] = 3;
             Array.Copy(Util.strToHexByte(this.orderName.Text), 0, array2, 4 + this.PayerName.TextLength * 2 + this.PayeeName.TextLength * 2 + this.NumAmount.TextLength, this.orderName.Text.Length);
-            Logger.WriteLine("Verify data inputdata>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>" + BitConverter.ToString(array2), new object[0]);
-            Logger.WriteLine("Verify data  len>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>" + num2.ToString(), new object[0]);
+            Logger.WriteLine("Verify data inputdata>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>" + BitConverter.ToString(array2));
+            Logger.WriteLine("Verify data  len>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>" + num2.ToString());
             // Reads the same 256-byte span that Sign_Click cleared and the signer wrote.
             Marshal.Copy(this.output, array, 0, lpdwOutDataLen);
             // The result is only logged, and no text box is updated.
             num = TradeDemo.DCToken_VerifySignData(array2, num2, array, lpdwOutDataLen);
             if (num == 0)
             {
-                Logger.WriteLine("VerifySignData success", new object[0]);
+                Logger.WriteLine("VerifySignData success");
             }
             else
             {
-                Logger.WriteLine("VerifySignData fail！error code:" + Convert.ToString(num), new object[0]);
+                Logger.WriteLine("VerifySignData fail！error code:" + Convert.ToString(num));
             }
 		}
 
@@ -405,36 +405,36 @@ namespace NoPass.Forms
 				// recvLength is set by SendData, and its value sizes the copy out of ptrOut.
 				byte[] array = new byte[recvLength];
 				Marshal.Copy(ptrOut, array, 0, recvLength);
-				Logger.WriteLine(BitConverter.ToString(array), new object[0]);
+				Logger.WriteLine(BitConverter.ToString(array));
 			}
 		}
 		private void deviceInit_Click(object sender, EventArgs e)
 		{
 
-            Logger.WriteLine("InitDevice------------------------------------------------------------", new object[0]);
+            Logger.WriteLine("InitDevice------------------------------------------------------------");
             // 0 means success. Any other value is only logged.
             int num = TradeDemo.DCToken_InitDevice();
 		    if (num == 0)
 			{
-            Logger.WriteLine("init device success!", new object[0]);
+            Logger.WriteLine("init device success!");
 			}
 			else
 			{
-                Logger.WriteLine("init device faile!", new object[0]);
+                Logger.WriteLine("init device faile!");
 			}
 		}
 
         private void button2_Click(object sender, EventArgs e)
         {
-            Logger.WriteLine("GenKeyPair------------------------------------------------------------", new object[0]);
+            Logger.WriteLine("GenKeyPair------------------------------------------------------------");
             int num = TradeDemo.DCToken_GenKeyPair();
             if (num == 0)
             {
-                Logger.WriteLine("GenKeyPair success!", new object[0]);
+                Logger.WriteLine("GenKeyPair success!");
             }
             else
             {
-                Logger.WriteLine("GenKeyPair faile!", new object[0]);
+                Logger.WriteLine("GenKeyPair faile!");
             }
         }
 
