@@ -113,7 +113,7 @@ namespace NoPass.Forms
                     this.Dispose();
                 }
             }
-            AutoResetEvent are = WebInfoStored.Instance().autoEvent; if (MainFunction.Instance().isDeletePass)
+            if (MainFunction.Instance().isDeletePass)
             {
                 MainFunction.Instance().autoEvent.Set();
             }
