@@ -368,7 +368,7 @@ namespace NoPass.Forms
                 for (int i = 0; i < count; i++)
                 {
                     // ToInt64 keeps the full address in both 32-bit and 64-bit processes.
-                    WebInf[i] = (Utils.Struct.WebInfo)Marshal.PtrToStructure((IntPtr)(ptr.ToInt64() + (long)i * Marshal.SizeOf(typeof(Utils.Struct.WebInfo))), typeof(Utils.Struct.WebInfo));
+                    WebInf[i] = (Utils.Struct.WebInfo)Marshal.PtrToStructure((IntPtr)(ptr.ToInt64() + i * Marshal.SizeOf(typeof(Utils.Struct.WebInfo))), typeof(Utils.Struct.WebInfo));
                 }
 
                 WebInfoStored.Instance().AddItems(WebInf, count);
