@@ -128,6 +128,18 @@ namespace NoPass.Tests
         }
 
         public string Show(string field) { return Ui(() => ((Control)Get(Mf, field)).Text); }
+
+        /// <summary>Puts text in the search box and lets its key-up handler filter the rows.</summary>
+        public void Search(string text)
+        {
+            Ui(() => { Mf.searchContent.Text = text; Call(Mf, "toolStripTextBox1_KeyUp", Mf.searchContent, new KeyEventArgs(Keys.Enter)); });
+        }
+
+        /// <summary>Chooses the first row as a click does.</summary>
+        public void ClickFirstRow()
+        {
+            Ui(() => { Mf.infoList.Items[0].Selected = true; Call(Mf, "infoList_Click", Mf.infoList, EventArgs.Empty); });
+        }
     }
 
     [Collection("app")]
@@ -153,7 +165,7 @@ namespace NoPass.Tests
             app.Ui(() => Reflect.Call(mf, "siteInfo_Click", null, EventArgs.Empty));
             Assert.Equal(app.Ui(() => mf.WebInfo.Select(p => p.account).ToArray()), app.Rows());
 
-            app.Ui(() => { mf.searchContent.Text = tag; Reflect.Call(mf, "toolStripTextBox1_KeyUp", mf.searchContent, new KeyEventArgs(Keys.A)); });
+            app.Search(tag);
             Assert.Equal(new[] { tag + "Zeta", tag + "Alpha" }, app.Rows());
 
             app.Ui(() => Sort.ListView_ColumnClick(mf.infoList, new ColumnClickEventArgs(0)));
@@ -375,16 +387,16 @@ namespace NoPass.Tests
             Assert.Equal("newuser", app.Show("showUsername"));
 
             // While a search shows it, the row keeps the edited entry too.
-            app.Ui(() => { mf.searchContent.Text = name; Reflect.Call(mf, "toolStripTextBox1_KeyUp", mf.searchContent, new KeyEventArgs(Keys.E)); });
-            app.Ui(() => { mf.infoList.Items[0].Selected = true; Reflect.Call(mf, "infoList_Click", mf.infoList, EventArgs.Empty); });
+            app.Search(name);
+            app.ClickFirstRow();
             app.Click(mf, "edit_Click");
             LibraryApp.Until(() => app.Ui(() => WEB.Instance().Visible), "the edit dialog");
             app.Ui(() => WEB.Instance().usernameText.Text = "thirduser");
             app.Click(app.Ui(() => WEB.Instance()), "save_Click");
             app.Idle();
-            app.Ui(() => { mf.infoList.Items[0].Selected = true; Reflect.Call(mf, "infoList_Click", mf.infoList, EventArgs.Empty); });
+            app.ClickFirstRow();
             Assert.Equal("thirduser", app.Show("showUsername"));
-            app.Ui(() => { mf.searchContent.Text = ""; Reflect.Call(mf, "toolStripTextBox1_KeyUp", mf.searchContent, new KeyEventArgs(Keys.Back)); });
+            app.Search("");
         }
 
         [Fact]
@@ -457,17 +469,17 @@ namespace NoPass.Tests
             PassWordLibInfo[] e = new[] { "X", "Y" }.Select(s => app.AddSite(tag + s, "https://" + s + ".example/", s, "pw" + s)).ToArray();
             int records = app.Dev.Device.Records.Count, entries = app.Ui(() => mf.WebInfo.Count), saved = Util.GetUserData("UserData.dat", false).Count;
             app.Ui(() => Reflect.Call(mf, "siteInfo_Click", null, EventArgs.Empty));
-            app.Ui(() => { mf.searchContent.Text = tag; Reflect.Call(mf, "toolStripTextBox1_KeyUp", mf.searchContent, new KeyEventArgs(Keys.S)); });
+            app.Search(tag);
             Assert.Equal(new[] { tag + "X", tag + "Y" }, app.Rows());
-            app.Ui(() => { mf.infoList.Items[0].Selected = true; Reflect.Call(mf, "infoList_Click", mf.infoList, EventArgs.Empty); });
+            app.ClickFirstRow();
             app.Click(mf, "Delete1_Click");
             LibraryApp.Until(() => app.Message() != null, "the delete question");
             app.Click(mf, "Yes_Click");
             app.Idle();
             Assert.Equal(new[] { tag + "Y" }, app.Rows());
-            app.Ui(() => { mf.infoList.Items[0].Selected = true; Reflect.Call(mf, "infoList_Click", mf.infoList, EventArgs.Empty); });
+            app.ClickFirstRow();
             Assert.Equal(new[] { tag + "Y", "https://Y.example/", "Y" }, app.Ui(() => new[] { mf.showAccount.Text, mf.showUrl.Text, mf.showUsername.Text }));
-            app.Ui(() => { mf.searchContent.Text = ""; Reflect.Call(mf, "toolStripTextBox1_KeyUp", mf.searchContent, new KeyEventArgs(Keys.Back)); });
+            app.Search("");
             Assert.Null(app.OnDevice(e[0]));
             Assert.Equal("pwY", app.OnDevice(e[1]).Password);
             Assert.Equal(records - 1, app.Dev.Device.Records.Count);
