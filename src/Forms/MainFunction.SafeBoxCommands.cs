@@ -233,7 +233,7 @@ namespace NoPass.Forms
                     i = 0;
                     foreach (string file in multipleSelectFileName)
                     {
-                        if (file.Contains(record.filename))
+                        if (file == "enc" + record.filename)
                         {
                             if (!Directory.Exists(record.path))
                             {
@@ -270,7 +270,7 @@ namespace NoPass.Forms
                 }
                 else
                 {
-                    if (folderPanel.Controls[0].Text.Contains(record.filename))
+                    if (folderPanel.Controls[0].Text == "enc" + record.filename)
                     {
                         if (!Directory.Exists(record.path))
                         {
@@ -291,10 +291,9 @@ namespace NoPass.Forms
                         }
                         Decrypt(foldpath, "1234567812345678", record.path);
                         System.IO.File.Delete(foldpath);
-
+                        Util.DeleteFileData(folderPanel.Controls[0].Text);
+                        folderContainer.Controls.Remove(folderPanel);
                     }
-                    Util.DeleteFileData(folderPanel.Controls[0].Text);
-                    folderContainer.Controls.Remove(folderPanel);
                 }
             }
         }

@@ -1237,9 +1237,9 @@ namespace NoPass.Utils
             for (; i < readline.Length; i++)
             {
                 RecordPath info = JsonConvert<RecordPath>.JsonToObject(readline[i]);
-                // Any record whose filename is a substring of the given name is removed, so short
-                // names can match several records.
-                if (!filename.Contains(info.filename))
+                // The given name is the safe box's "enc" + the record's filename; only that record
+                // is removed, not those of other files whose names end the same way.
+                if (filename != "enc" + info.filename)
                     infos.Add(info);
             }
             i = 0;

@@ -143,10 +143,13 @@ namespace NoPass.Tests
         [Fact]
         public void RestoringADraggedInFileWritesTheSameBytesBackToItsFolder()
         {
-            byte[] data;
+            byte[] data, shortData, longData;
             string src = UserFile("movie34.avi", out data);
+            string shortName = UserFile("tax34.pdf", out shortData), longName = UserFile("2024tax34.pdf", out longData);
             Call("video_Click", null, EventArgs.Empty);
             DragIn(src);
+            DragIn(shortName);
+            DragIn(longName);
             Set("multipleSelect", false);
             Set("folderPanel", Item("encmovie34.avi"));
             app.Click(Main, "recoverFile_Click");
@@ -155,6 +158,19 @@ namespace NoPass.Tests
             Assert.Equal(data, File.ReadAllBytes(src));
             Assert.False(File.Exists(Lib + "encmovie34.avi"));
             Assert.DoesNotContain(File.ReadAllLines(Main.safeBoxBackupPath + "FilePath.dat"), l => l.Contains("movie34.avi"));
+
+            // A file whose name ends another's goes back to its own folder, and the other keeps
+            // its record and is restored to its own.
+            foreach (string f in new[] { longName, shortName })
+            {
+                Set("folderPanel", Item("enc" + Path.GetFileName(f)));
+                app.Click(Main, "recoverFile_Click");
+                ConfirmWarning("是否恢复文件？");
+                app.Until(() => File.Exists(f) && Item("enc" + Path.GetFileName(f)) == null, "restored " + f);
+            }
+            Assert.Equal(longData, File.ReadAllBytes(longName));
+            Assert.Equal(shortData, File.ReadAllBytes(shortName));
+            Assert.False(File.Exists(Path.Combine(Path.GetDirectoryName(shortName), "2024tax34.pdf")));
         }
 
         [Fact]
