@@ -351,10 +351,13 @@ namespace NoPass.Forms
                 // 2 the app form, 3 the important form.
                 if (favoritesFlag == 1)  //收藏web
                 {
-                    // An empty favorites list returns before the glass panel shown above is hidden
-                    // by any dialog.
+                    // An empty favorites list opens no dialog, so the glass panel shown above is
+                    // taken down before returning.
                     if (FavoritesInfo.Count == 0)
+                    {
+                        glassBack.CloseWaitingPanel();
                         return;
+                    }
                     if (searchItem.Count != 0)
                     {
                         foreach (var etem in FavoritesInfo)
@@ -451,7 +454,10 @@ namespace NoPass.Forms
                 else if (favoritesFlag == 2)    //收藏APP
                 {
                     if (FavoritesInfo.Count == 0)
+                    {
+                        glassBack.CloseWaitingPanel();
                         return;
+                    }
                     if (searchItem.Count != 0)
                     {
                         foreach (var etem in FavoritesInfo)
@@ -543,7 +549,10 @@ namespace NoPass.Forms
                     // The important favorite path sets the picture highlight as the plain
                     // important path does.
                     if (FavoritesInfo.Count == 0)
+                    {
+                        glassBack.CloseWaitingPanel();
                         return;
+                    }
                     if (searchItem.Count != 0)
                     {
                         foreach (var etem in FavoritesInfo)

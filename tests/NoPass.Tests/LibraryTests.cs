@@ -428,6 +428,22 @@ namespace NoPass.Tests
             app.Idle();
             Assert.Equal(0, app.OnDevice(p).Url[0] & 2);
             Assert.DoesNotContain(app.Ui(() => mf.FavoritesInfo.ToList()), x => x.account == name);
+
+            // Taken out of the favourites view there, the last favourite leaves it empty: edit
+            // then opens no dialog and takes its waiting panel down again.
+            app.Select(name);
+            app.Click(mf, "favoritesSwitch_Click");
+            app.Idle();
+            for (int i = 0; i < 5 && app.Ui(() => mf.FavoritesInfo.Count) > 0; i++)
+            {
+                app.Select(app.Ui(() => mf.FavoritesInfo[0].account), "Favorites_Click");
+                app.Click(mf, "favoritesSwitch_Click");
+                app.Idle();
+            }
+            Assert.Empty(app.Ui(() => mf.FavoritesInfo.ToList()));
+            app.Click(mf, "edit_Click");
+            app.Idle();
+            Assert.False(app.Ui(() => mf.glassBack.Visible));
         }
 
         [Fact]
