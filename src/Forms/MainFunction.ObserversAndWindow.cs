@@ -241,10 +241,11 @@ namespace NoPass.Forms
                     // give resize cursors on the borderless window.
                     base.WndProc(ref m);
                     // WM_NCHITTEST packs screen coordinates as two signed 16-bit halves of LParam,
-                    // low word X and high word Y; they are masked here and converted to client
+                    // low word X and high word Y; they are read as signed here (a monitor left of
+                    // or above the primary gives negative ones) and converted to client
                     // coordinates before the edge tests.
-                    Point vPoint = new Point((int)m.LParam & 0xFFFF,
-                        (int)m.LParam >> 16 & 0xFFFF);
+                    Point vPoint = new Point((short)((int)m.LParam & 0xFFFF),
+                        (short)((int)m.LParam >> 16 & 0xFFFF));
                     vPoint = PointToClient(vPoint);
                     // The corners are tested before the plain edges so a point within 5 pixels of
                     // both, for example (3, 2), reports the corner and resizes in both directions.
