@@ -61,7 +61,7 @@ namespace NoPass.Forms
         private static extern int DCToken_VerifySignData([In] byte[] lpOrigData, int dwOrigDataLen, [In] byte[] lpSignData, int dwSignData);
 
         [DllImport("DCTokenKernel.dll")]
-        private static extern int DCToken_SignData([In] byte[] lpData, int dwDataLen, IntPtr lpOutData, int lpdwOutDataLen);
+        private static extern int DCToken_SignData([In] byte[] lpData, int dwDataLen, IntPtr lpOutData, ref int lpdwOutDataLen);
 
         [DllImport("DCTokenKernel.dll")]
         private static extern int DCToken_GenKeyPair();
@@ -318,7 +318,8 @@ namespace NoPass.Forms
                 this.resetdata[i] = 0;
             }
             Marshal.Copy(this.resetdata, 0, this.output, 256);
-            num = TradeDemo.DCToken_SignData(array, num2, this.output, this.outlen);
+            this.outlen = 256;
+            num = TradeDemo.DCToken_SignData(array, num2, this.output, ref this.outlen);
             if (num == 0)
             {
                 byte[] array2 = new byte[this.outlen];
