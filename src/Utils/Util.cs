@@ -524,11 +524,9 @@ namespace NoPass.Utils
             int filelength = 0;
             filelength = (int)fs.Length;//获得文件长度 
             byte[] image = new byte[filelength];//创建一个数组来存储图像数据 
-            // Reading advances the stream to its end before FromStream uses the same stream, so
-            // the decode depends on FromStream's own positioning.
             fs.Read(image, 0, filelength);//按字节流读取 
-            System.Drawing.Image result = System.Drawing.Image.FromStream(fs);
             fs.Close();
+            System.Drawing.Image result = System.Drawing.Image.FromStream(new MemoryStream(image));
             Bitmap bit = new Bitmap(result);
             return bit;
         }
