@@ -35,7 +35,7 @@ namespace NoPass.Transaction
 		    }
 		    for(int i=0; i<other.getPacketCount(); i++)
 		    {
-			    TransPacket pack = new TransPacket(other.getPacket(i).getPack());
+			    TransPacket pack = new TransPacket(other.getPacket(i));
                 mPackets.Add(pack);
 		    }
 	    }
